@@ -25,6 +25,10 @@ public class DoShowResult : Command
     public BackGround background;
     public BGMPlayer bgmPlayer;
 
+    public override void Execute(eDriven.Core.Events.Event evt)
+    {
+        StartCoroutine(ExecuteCoroutine());
+    }
 
     private IEnumerator ExecuteCoroutine()
     {

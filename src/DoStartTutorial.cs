@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using eDriven.Core.Events;
 using DG.Tweening;
-using EdgeDetection;
 using Event = eDriven.Core.Events.Event;
 
 /// <summary>

@@ -4,7 +4,6 @@ using DG.Tweening;
 using DraronexFramework.MVC;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.Purchasing;
-using DraronexFramework.Utility;
 using UnityEngine.SceneManagement;
 
 /// <summary>

@@ -79,8 +79,13 @@ public class Integration : MonoBehaviour {
 			socialManager.ReportBestscore(0);
         });
 		shareButton.onClick.AddListener(() => {
+			shareManager.Share("Integration share test " + dataManager.configurationData.storeLink);
         });
 		alertButton.onClick.AddListener(() => {
+			MobileNativeBehaviour.instance.onClickButton1 = () => Debug.Log("[Integration] Alert button 1 clicked.");
+			MobileNativeBehaviour.instance.onClickButton2 = () => Debug.Log("[Integration] Alert button 2 clicked.");
+			MobileNativeBehaviour.instance.onClickButton3 = () => Debug.Log("[Integration] Alert button 3 clicked.");
+			MobileBridge.MobileNative.showAlert("Integration", "Alert test", "1", "2", "3");
         });
 		buyDiamondsButton.onClick.AddListener(() => {
         });

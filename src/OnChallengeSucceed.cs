@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using eDriven.Core.Events;
 using System.Collections;
-using EdgeDetection;
 using DG.Tweening;
 using Event = eDriven.Core.Events.Event;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using eDriven.Core.Events;
-using DraronexFramework.Utils.Sound;
 using Event = eDriven.Core.Events.Event;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections;
-using Common.Utils;
 using DG.Tweening;
 using DraronexFramework.MVC;
 using DraronexFramework.Utils;

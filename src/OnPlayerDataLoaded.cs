@@ -67,7 +67,7 @@ public class OnPlayerDataLoaded : Command
         {
             // Free themes are always marked available and added to the player's list, so they
             // count as owned even if never saved.
-            if (item.purchaseType != ThemePurchaseType.Free && !dataManager.playerData.HasTheme(item))
+            if (item.purchaseType != PurchaseType.Free && !dataManager.playerData.HasTheme(item))
             {
                 item.isAvailable = false;
             }

@@ -20,7 +20,7 @@ public class PlayUI : UIComponent
 	{
 		// Best score and crown are shown only in classic mode, since challenge mode shows a target
 		// instead.
-		if (GameController.Instance.dataManager.gamePlayData.gamePlayMode == GamePlayMode.CLASSICK)
+		if (GameController.Instance.dataManager.gamePlayData.gamePlayMode == GamePlayData.GamePlayMode.Normal)
 		{
 			bestScore.gameObject.SetActive(true);
 			crown.gameObject.SetActive(true);
@@ -58,7 +58,7 @@ public class PlayUI : UIComponent
 		currentScore.rectTransform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 		currentScore.rectTransform.DOScale(1, 0.2f).SetEase(Ease.OutSine);
 
-		if (dataManager.gamePlayData.gamePlayMode == GamePlayMode.CLASSICK)
+		if (dataManager.gamePlayData.gamePlayMode == GamePlayData.GamePlayMode.Normal)
 		{
 			currentScore.text = score.ToString();
 		}

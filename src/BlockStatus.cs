@@ -1,0 +1,6 @@
+public enum BlockStatus
+{
+	Inactive,
+	Waiting,
+	Active
+}

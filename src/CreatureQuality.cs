@@ -1,0 +1,8 @@
+/// <summary>
+/// High is first so a new creature shows its animated look.
+/// </summary>
+public enum CreatureQuality
+{
+	High,
+	Static
+}

@@ -1,0 +1,8 @@
+public enum CreatureStatus
+{
+	Start,
+	Sad,
+	Happy,
+	Ending,
+	Deactivated
+}

@@ -1,0 +1,29 @@
+using DraronexFramework.MVC;
+
+/// <summary>
+/// Buys the current theme with coins when the player has enough; otherwise the coins beep.
+/// </summary>
+public class OnHomeUnlockClicked : Command
+{
+    public GameController gameController;
+    public DataManager dataManager;
+
+    public UI ui;
+
+    public override void Execute(eDriven.Core.Events.Event evt)
+    {
+        ThemeData themeData = gameController.CurrentTheme;
+
+        if ((int)dataManager.playerData.coin < themeData.price)
+        {
+            ui.coinUI.Beep();
+            return;
+        }
+
+        // OnThemePurchased saves the spent coins with the theme.
+        dataManager.playerData.coin = (int)dataManager.playerData.coin - themeData.price;
+        ui.coinUI.ConsumeCoin(themeData.price);
+
+        CommandManager.DispatchEvent(new GamePlayEvent("OnThemePurchased", themeData));
+    }
+}

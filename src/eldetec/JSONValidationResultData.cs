@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace eldetec
+{
+	/// <summary>
+	/// The validation server's answer: status 200 when the receipt is valid, any other status with
+	/// its message when it is not; data holds the purchase the receipt describes.
+	/// </summary>
+	[System.Serializable]
+	public class JSONValidationResultData
+	{
+		public int status;
+		public string message;
+		public JSONValidationPurchaseData data;
+	}
+}

@@ -1,0 +1,260 @@
+// The scene player that stands in for the Unity player: it registers scenes (name, root scripts, scene
+// values), plays one in fixed 1/60 s frames, reads typed commands and prints the game's output.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using TMPro;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+	public static class ScenePlayer
+	{
+		static readonly List<(string name, Type[] roots, Action<SceneSetup> setup)> scenes = new List<(string, Type[], Action<SceneSetup>)>();
+		static readonly List<string> lines = new List<string>();
+		static TextWriter output = Console.Out;
+		static readonly List<(FieldInfo field, object value)> statics = new List<(FieldInfo, object)>();
+		static readonly HashSet<Assembly> snapped = new HashSet<Assembly>();
+		static GameObject pressed;
+		static PointerEventData pointer;
+
+		public static IList<string> Scenes => scenes.Select(s => s.name).ToList();
+
+		// One GameObject per root type, named after it; `setup` gives array lengths and per-type changes.
+		public static void Register(string sceneName, Type[] rootTypes, Action<SceneSetup> setup = null)
+		{
+			scenes.RemoveAll(s => s.name == sceneName);
+			scenes.Add((sceneName, rootTypes, setup));
+		}
+
+		internal static int IndexOf(string name) => scenes.FindIndex(s => s.name == name);
+		internal static (string name, Type[] roots, Action<SceneSetup> setup) Registration(string name) => IndexOf(name) is int i && i >= 0 ? scenes[i] : default;
+		internal static string NameOf(int index) => index >= 0 && index < scenes.Count ? scenes[index].name : "#" + index;
+
+		// Every line the game and the stand-ins print goes through here.
+		public static void Print(string line)
+		{
+			lock (lines)
+			{
+				lines.Add(line);
+				output.WriteLine(line);
+			}
+		}
+
+		public static void Run(string sceneName, TextReader commands, TextWriter output)
+		{
+			ScenePlayer.output = output;
+			lock (lines) lines.Clear();
+			pressed = null;
+			try
+			{
+				Engine.Reset();
+				ResetStatics();
+				if (!SceneManager.Load(sceneName)) return;
+				Engine.Frame();
+				string line;
+				while (!Engine.quit && (line = commands.ReadLine()) != null)
+				{
+					line = line.Trim();
+					if (line == "quit") break;
+					if (line.Length > 0 && !line.StartsWith("#")) Command(line);
+				}
+			}
+			finally
+			{
+				Engine.DestroyAll();
+				output.Flush();
+				ScenePlayer.output = Console.Out;
+			}
+		}
+
+		// Game statics go back to their first values at each start, as a fresh Unity play would have them.
+		static void ResetStatics()
+		{
+			foreach (var asm in scenes.SelectMany(s => s.roots).Select(t => t.Assembly).Distinct().Where(a => a != typeof(Object).Assembly && snapped.Add(a)))
+				foreach (var t in asm.GetTypes().Where(t => !t.ContainsGenericParameters && !t.IsDefined(typeof(CompilerGeneratedAttribute), false)))
+					foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsValueType || f.FieldType == typeof(string) || typeof(Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType)))
+							try { statics.Add((f, f.GetValue(null))); } catch (Exception) { }
+			foreach (var s in statics) s.field.SetValue(null, s.value);
+		}
+
+		static void Frames(int n) { for (int i = 0; i < n && !Engine.quit; i++) Engine.Frame(); }
+		static int FramesFor(string seconds, float fallback) => Math.Max(1, (int)Math.Round((seconds == null ? fallback : Num(seconds)) * 60));
+		static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+		static void Act(Action a) { try { a(); } catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); } }
+
+		// Each command acts, then runs frames: wait/until/move as long as they say, the others one.
+		static void Command(string line)
+		{
+			var p = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			string arg(int i) => i < p.Length ? p[i] : null;
+			string rest(int i) => string.Join(" ", p.Skip(i));
+			Action after = null;
+			switch (p[0])
+			{
+				case "wait": Act(() => Frames(FramesFor(arg(1), 0))); return;
+				case "until": Act(() => Until(p)); return;
+				case "move": Act(() => Move(arg(1), arg(2))); return;
+				case "show": Show(); return;
+				case "tap":
+					Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+					Input.Press();
+					after = Input.Release;
+					break;
+				case "key":
+					if (Enum.TryParse(arg(1) ?? "", true, out KeyCode k)) { Input.PressKey(k); after = () => Input.ReleaseKey(k); }
+					else Print("key: unknown key " + arg(1));
+					break;
+				case "press": Act(() => Press(arg(1), arg(2))); break;
+				case "release": Act(() => Release(arg(1))); break;
+				case "click": Click(arg(1)); break;
+				case "type":
+					var field = Find(arg(1), "type", typeof(InputField)) as InputField;
+					if (field != null) Act(() => { field.text = rest(2); field.onEndEdit.Invoke(field.text); });
+					break;
+				case "send":
+					var target = GameObject.Find(arg(1) ?? "");
+					if (target == null) Print("send: no object " + arg(1));
+					else Act(() => target.SendMessage(arg(2), Parse(p.Length > 3 ? rest(3) : null)));
+					break;
+				case "offline": Application.internetReachability = NetworkReachability.NotReachable; break;
+				case "online": Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; break;
+				default: Print("unknown command: " + p[0]); return;
+			}
+			Frames(1);
+			after?.Invoke();
+		}
+
+		static object Parse(string s)
+		{
+			if (s == null) return null;
+			if (bool.TryParse(s, out var b)) return b;
+			if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i)) return i;
+			if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out var f)) return f;
+			return s;
+		}
+
+		// until TEXT [S]: frames run until a line printed since the command began holds TEXT.
+		static void Until(string[] p)
+		{
+			int last = p.Length - 1, frames = 600;
+			if (last >= 2 && float.TryParse(p[last], NumberStyles.Float, CultureInfo.InvariantCulture, out var s)) { frames = FramesFor(p[last], 10); last--; }
+			string text = string.Join(" ", p.Skip(1).Take(last));
+			int start;
+			lock (lines) start = lines.Count;
+			for (int i = 0; i < frames && !Engine.quit; i++)
+			{
+				Engine.Frame();
+				lock (lines) if (lines.Skip(start).Any(l => l.Contains(text))) return;
+			}
+			Print("until: \"" + text + "\" not seen");
+		}
+
+		// The component of `type` on the object at `path`, or null after saying what is missing.
+		static Component Find(string path, string command, Type type)
+		{
+			var g = path == null ? null : Engine.FindPath(path);
+			var c = g?.Existing(type);
+			if (g == null) Print(command + ": no object " + path);
+			else if (c == null) Print(command + ": no " + type.Name + " at " + path);
+			else if (!g.activeInHierarchy) Print(command + ": " + path + " is not active");
+			else return c;
+			return null;
+		}
+
+		static void Click(string path)
+		{
+			var b = Find(path, "click", typeof(Button)) as Button;
+			if (b == null) return;
+			if (!b.enabled) Print("click: " + path + " has its Button disabled");
+			else if (!b.IsInteractable()) Print("click: " + path + " is not interactable");
+			else Act(() => b.onClick.Invoke());
+		}
+
+		static Vector2 At(string x) => new Vector2(Num(x ?? "0.5") * Screen.width, Screen.height / 2f);
+		static void Send<T>(GameObject g, Action<T> a)
+		{
+			foreach (var h in g.components.OfType<T>().ToArray()) Act(() => a(h));
+		}
+
+		// press/move/release: pointer events on the EventTrigger (and other handlers) at PATH.
+		static void Press(string path, string x)
+		{
+			var at = At(x);
+			Input.mousePosition = at;
+			Input.Press();
+			var g = Find(path, "press", typeof(IPointerDownHandler))?.gameObject;
+			if (g == null) return;
+			pointer = new PointerEventData(null) { position = at, pressPosition = at };
+			pressed = g;
+			Send<IPointerDownHandler>(g, h => h.OnPointerDown(pointer));
+		}
+
+		static void Move(string x, string seconds)
+		{
+			var from = (Vector2)Input.mousePosition;
+			var to = At(x);
+			int n = FramesFor(seconds, 0.2f);
+			for (int i = 1; i <= n && !Engine.quit; i++)
+			{
+				var at = Vector2.Lerp(from, to, (float)i / n);
+				Input.mousePosition = at;
+				if (pressed != null)
+				{
+					pointer.delta = at - pointer.position;
+					pointer.position = at;
+					if (!pointer.dragging) { pointer.dragging = true; Send<IBeginDragHandler>(pressed, h => h.OnBeginDrag(pointer)); }
+					Send<IDragHandler>(pressed, h => h.OnDrag(pointer));
+				}
+				Engine.Frame();
+			}
+		}
+
+		static void Release(string path)
+		{
+			Input.Release();
+			var g = Find(path, "release", typeof(IPointerUpHandler))?.gameObject;
+			var data = pointer ?? new PointerEventData(null) { position = Input.mousePosition };
+			pressed = null;
+			pointer = null;
+			if (g == null) return;
+			data.delta = Vector2.zero;
+			Send<IPointerUpHandler>(g, h => h.OnPointerUp(data));
+			if (data.dragging) Send<IEndDragHandler>(g, h => h.OnEndDrag(data));
+		}
+
+		// show: each visible panel (a UIComponent whose Alpha is above 0) and each visible text (active,
+		// no CanvasGroup at alpha 0 and no zero scale on it or above it).
+		static void Show()
+		{
+			foreach (var r in Engine.Roots().Where(g => !g.asset).ToArray()) Show(r);
+		}
+		static void Show(GameObject g)
+		{
+			if (!g.activeInHierarchy) return;
+			foreach (var c in g.components)
+			{
+				if (IsPanel(c.GetType()) && c.GetType().GetProperty("Alpha")?.GetValue(c) is float a && a > 0)
+					Print("[panel] " + Engine.PathOf(g));
+				string text = (c as Text)?.text ?? (c as TMP_Text)?.text;
+				if (!string.IsNullOrEmpty(text) && ((Behaviour)c).enabled && !Faded(g))
+					Print(Engine.PathOf(g) + ": " + text.Replace("\r", "").Replace("\n", "\\n"));
+			}
+			foreach (var t in g.transform.children.ToArray()) Show(t.go);
+		}
+		static bool IsPanel(Type t) { for (; t != null; t = t.BaseType) if (t.Name == "UIComponent") return true; return false; }
+		static bool Faded(GameObject g)
+		{
+			for (var t = g.transform; !(t is null); t = t.parentT)
+				if (t.go.Existing(typeof(CanvasGroup)) is CanvasGroup cg && cg.alpha <= 0 || t.localScale.x == 0 || t.localScale.y == 0) return true;
+			return false;
+		}
+	}
+}

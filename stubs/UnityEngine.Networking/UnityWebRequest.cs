@@ -1,0 +1,90 @@
+// Stand-in for UnityEngine's UnityWebRequest (UnityEngine.Networking): real HTTP through HttpClient.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine.Networking
+{
+	public class UploadHandler
+	{
+		internal byte[] data;
+	}
+
+	public class UploadHandlerRaw : UploadHandler
+	{
+		public UploadHandlerRaw(byte[] data) { this.data = data; }
+	}
+
+	public class DownloadHandler
+	{
+		internal byte[] data;
+		public string text { get { return data == null ? null : Encoding.UTF8.GetString(data); } }
+	}
+
+	public class DownloadHandlerBuffer : DownloadHandler { }
+
+	// Done when the HTTP exchange has finished (on a worker thread); a coroutine yielding it waits till then.
+	public class UnityWebRequestAsyncOperation : AsyncOperation
+	{
+		internal volatile bool finished;
+		public override bool isDone { get { return finished; } }
+	}
+
+	public class UnityWebRequest : IDisposable
+	{
+		static readonly HttpClient client = new HttpClient();
+
+		public string url;
+		public string method;
+		public UploadHandler uploadHandler;
+		public DownloadHandler downloadHandler;
+		public long responseCode { get; private set; }
+		public string error { get; private set; }
+		public bool isNetworkError { get; private set; }
+		public bool isHttpError { get { return responseCode >= 400; } }
+		readonly Dictionary<string, string> headers = new Dictionary<string, string>();
+
+		public UnityWebRequest(string url, string method)
+		{
+			this.url = url;
+			this.method = method;
+		}
+
+		public void SetRequestHeader(string name, string value)
+		{
+			headers[name] = value;
+		}
+
+		public UnityWebRequestAsyncOperation SendWebRequest()
+		{
+			UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation();
+			Task.Run(async () =>
+			{
+				try
+				{
+					HttpRequestMessage message = new HttpRequestMessage(new HttpMethod(method), url);
+					if (uploadHandler != null) message.Content = new ByteArrayContent(uploadHandler.data);
+					foreach (KeyValuePair<string, string> h in headers)
+						if (!message.Headers.TryAddWithoutValidation(h.Key, h.Value) && message.Content != null)
+							message.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+					HttpResponseMessage response = await client.SendAsync(message);
+					responseCode = (long)response.StatusCode;
+					byte[] body = await response.Content.ReadAsByteArrayAsync();
+					if (downloadHandler != null) downloadHandler.data = body;
+					if (responseCode >= 400) error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+				}
+				catch (Exception e)
+				{
+					isNetworkError = true;
+					error = e.Message;
+				}
+				op.finished = true;
+			});
+			return op;
+		}
+
+		public void Dispose() { }
+	}
+}
