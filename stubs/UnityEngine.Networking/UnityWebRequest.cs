@@ -25,16 +25,17 @@ namespace UnityEngine.Networking
 
 	public class DownloadHandlerBuffer : DownloadHandler { }
 
-	// Done when the HTTP exchange has finished (on a worker thread); a coroutine yielding it waits till then.
+	// Done when the HTTP exchange has finished. The player's frames run faster than real time, so a
+	// look at isDone waits for the exchange: a run then repeats whatever the network's speed.
 	public class UnityWebRequestAsyncOperation : AsyncOperation
 	{
-		internal volatile bool finished;
-		public override bool isDone { get { return finished; } }
+		internal Task task;
+		public override bool isDone { get { task.Wait(); return true; } }
 	}
 
 	public class UnityWebRequest : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient();
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
 		public string url;
 		public string method;
@@ -60,7 +61,7 @@ namespace UnityEngine.Networking
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
 			UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation();
-			Task.Run(async () =>
+			op.task = Task.Run(async () =>
 			{
 				try
 				{
@@ -80,7 +81,6 @@ namespace UnityEngine.Networking
 					isNetworkError = true;
 					error = e.Message;
 				}
-				op.finished = true;
 			});
 			return op;
 		}
