@@ -11,7 +11,6 @@ using DG.Tweening;
 public class DoShowSaveLife : Command
 {
     public GameController gameController;
-    public DataManager dataManager;
     public ADSManager adsManager;
 
     public UI ui;

@@ -14,7 +14,6 @@ public class OnTapped : Command
 
     public override void Execute(eDriven.Core.Events.Event evt)
     {
-        UnityEngine.Debug.Log("DBG phase " + gameController.CurrentPhase);
         // Taps count only while a piece is waiting for one; the handlers below leave this phase at
         // once, so a second dispatch of the same tap does nothing.
         if (gameController.CurrentPhase != GamePhase.Waiting && gameController.CurrentPhase != GamePhase.Tutorial)
@@ -22,7 +21,6 @@ public class OnTapped : Command
             return;
         }
 
-        UnityEngine.Debug.Log("DBG tap " + gameController.CurrentPhase + " paused " + gameController.IsPaused + " blocked " + ui.IsBlocked + " gap " + blockHolder.DistanceBetweenBlocks);
         if (gameController.IsPaused || ui.IsBlocked)
         {
             return;
