@@ -7,10 +7,14 @@ public class LaunchTests
 	public void LoaderLoadsFitAndShowsTheTitle()
 	{
 		string save = Play.NewSave();
-		string output = Play.Run("Loader", "until DoStartTitle 20\nwait 2\nshow\n", save);
+		string output = Play.Run("Loader", "wait 10\nshow\n", save);
 		Assert.Contains("[Loader] Loading complete", output);
 		Assert.Contains("[panel] UI/titleUI", output);
-		Assert.Contains("firstPlayDate", Play.Saved(save));
+		Assert.Contains("[store] Initialize", output);
+		Assert.Contains("[social] Authenticate", output);
+		PlayerData player = Play.Player(save);
+		Assert.NotEqual("", player.firstPlayDate);
+		Assert.NotEqual("", player.lastPlayDate);
 	}
 
 	[Fact]
