@@ -39,12 +39,24 @@ public class JobTestsB
 		Assert.True(player.languageChangedByUser);
 	}
 
-	// Job 13, one path: at home the back key asks to quit, and confirm quits.
+	// Job 13: the back key closes the language panel back to settings, then settings; at home it asks
+	// to quit, and confirm quits.
 	[Fact]
-	public void BackKeyAtHomeAsksToQuitAndConfirmQuits()
+	public void BackKeyClosesPanelsThenAsksToQuitAndConfirmQuits()
 	{
+		float setting = 0f, language = 1f;
 		string output = Play.Steps("Fit", Returning(), AtHome(
-			"key Escape", "wait 1", "show", "click UI/cancelPopupUI/ConfirmButton/button", "wait 1"));
+			"click UI/homeUI/settingButton/button", "wait 1", "click UI/settingUI/languageButton/button", "wait 1",
+			"key Escape", "wait 1", (Action)(() =>
+			{
+				UI ui = Object.FindObjectOfType<UI>();
+				setting = ui.settingUI.Alpha;
+				language = ui.languageUI.Alpha;
+			}),
+			"key Escape", "wait 1", "key Escape", "wait 1", "show", "click UI/cancelPopupUI/ConfirmButton/button", "wait 1"));
+		Assert.Equal(1f, setting);
+		Assert.Equal(0f, language);
+		Assert.DoesNotContain("[panel] UI/settingUI", output);
 		Assert.Contains("UI/cancelPopupUI/Text: Do you want to quit the game?", output);
 		Assert.Contains("[quit]", output);
 	}
