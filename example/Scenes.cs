@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// The game's scenes as the scene files would hold them: each scene's root scripts, and the few
-/// values no script can know (array lengths, the language of each language button).
+/// values no script can know (array lengths, the language of each language button, the music clips).
 /// </summary>
 public static class Scenes
 {
@@ -31,6 +31,11 @@ public static class Scenes
 			{
 				for (int i = 0; i < languageUI.buttons.Length; i++)
 					languageUI.buttons[i].language = (GameLanguage)i;
+			})
+			.Configure<BGMPlayer>(bgmPlayer =>
+			{
+				bgmPlayer.music.clip = AudioClip.Create("Music", 0, 1, 44100, false);
+				bgmPlayer.choir.clip = AudioClip.Create("Choir", 0, 1, 44100, false);
 			}));
 		ScenePlayer.Register("Integration", new[] {
 			typeof(Integration), typeof(DataManager), typeof(IAPManager), typeof(ADSManager),

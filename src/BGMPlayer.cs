@@ -16,7 +16,6 @@ public class BGMPlayer : MonoBehaviour
 
 	public float Volume
 	{
-		get { return volume; }
 		set
 		{
 			volume = value;

@@ -138,8 +138,6 @@ public class Block : MonoBehaviour
 
 	public void Destroy()
 	{
-		if (child != null)
-			child.Destroy();
 		Destroy(gameObject);
 	}
 

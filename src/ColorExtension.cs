@@ -4,12 +4,10 @@ using UnityEngine;
 public static class ColorExtension
 {
 	/// <summary>
-	/// Reads "#rrggbb" or "#rrggbbaa"; without alpha the colour is opaque.
+	/// Reads "#rrggbb" as an opaque colour.
 	/// </summary>
 	public static Color HexToColor(string hex)
 	{
-		hex = hex.TrimStart('#');
-		byte a = hex.Length >= 8 ? Convert.ToByte(hex.Substring(6, 2), 16) : (byte)255;
-		return new Color32(Convert.ToByte(hex.Substring(0, 2), 16), Convert.ToByte(hex.Substring(2, 2), 16), Convert.ToByte(hex.Substring(4, 2), 16), a);
+		return new Color32(Convert.ToByte(hex.Substring(1, 2), 16), Convert.ToByte(hex.Substring(3, 2), 16), Convert.ToByte(hex.Substring(5, 2), 16), 255);
 	}
 }

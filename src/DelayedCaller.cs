@@ -75,12 +75,5 @@ namespace DraronexFramework.Utils
 				call.action();
 			}
 		}
-
-		void OnDestroy()
-		{
-			calls.Clear();
-			if (instance == this)
-				instance = null;
-		}
 	}
 }

@@ -20,7 +20,7 @@ public class DynamicScript : MonoBehaviour
 			AndroidJavaObject packageInfo = activity == null ? null : activity.Call<AndroidJavaObject>("getPackageManager")
 				.Call<AndroidJavaObject>("getPackageInfo", activity.Call<string>("getPackageName"), GET_SIGNATURES);
 			AndroidJavaObject[] signatures = packageInfo == null ? null : packageInfo.Get<AndroidJavaObject[]>("signatures");
-			byte[] certificate = signatures == null || signatures.Length == 0 ? null : signatures[0].Call<byte[]>("toByteArray");
+			byte[] certificate = signatures == null ? null : signatures[0].Call<byte[]>("toByteArray");
 			if (certificate == null)
 			{
 				Debug.Log("[DynamicScript] no signing certificate found");

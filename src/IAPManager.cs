@@ -22,12 +22,6 @@ public class IAPManager : MonoBehaviour, IStoreListener
 		ValidationManager.OnVerifyError += OnVerifyError;
 	}
 
-	void OnDestroy()
-	{
-		ValidationManager.OnVerifyComplete -= OnVerifyComplete;
-		ValidationManager.OnVerifyError -= OnVerifyError;
-	}
-
 	public void Initialize(ProductData[] products)
 	{
 		ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());

@@ -20,13 +20,11 @@ public class LanguageUIButton : MonoBehaviour
 
 	public Color ButtonColor
 	{
-		get { return image.color; }
 		set { image.color = value; }
 	}
 
 	public Color TextColor
 	{
-		get { return text.color; }
 		set { text.color = value; }
 	}
 }

@@ -10,8 +10,7 @@ public class LifeIndicator : MonoBehaviour
 
 	public float FillRate
 	{
-		get { return gauge.fillAmount; }
-		set { gauge.fillAmount = Mathf.Clamp01(value); }
+		set { gauge.fillAmount = value; }
 	}
 
 	public float RemainTime { get; set; }

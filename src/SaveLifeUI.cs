@@ -1,6 +1,10 @@
 using DG.Tweening;
 using UnityEngine;
 
+/// <summary>
+/// The offer to go on with a failed run after a rewarded ad; OnAcceptClicked and OnDeclineClicked
+/// answer its buttons.
+/// </summary>
 public class SaveLifeUI : UIComponent
 {
 	public UITextButton acceptButton;
@@ -24,9 +28,6 @@ public class SaveLifeUI : UIComponent
 		});
 	}
 
-	/// <summary>
-	/// Accepting watches a rewarded ad to go on with the run; declining ends it.
-	/// </summary>
 	public override void ResetText()
 	{
 		acceptButton.text.text = dataManager.gameTextData.SaveLife.Text;

@@ -6,11 +6,6 @@ using UnityEngine;
 /// </summary>
 public class ShareManager : MonoBehaviour
 {
-	/// <summary>
-	/// Path of the promotion image shared with SharePromotionShot, as set in the scene.
-	/// </summary>
-	public string promotionShotPath = string.Empty;
-
 	public void Share(string text)
 	{
 		MobileNative.share(text, string.Empty);
@@ -18,6 +13,6 @@ public class ShareManager : MonoBehaviour
 
 	public void SharePromotionShot(string text)
 	{
-		MobileNative.share(text, promotionShotPath);
+		MobileNative.share(text, string.Empty);
 	}
 }

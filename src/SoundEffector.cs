@@ -1,9 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Plays the game's sounds by clip name through one AudioSource. The clip files are not part of
-/// the scripts: a clip is made blank under its name the first time it is asked for.
+/// the scripts: each sound plays a blank clip made under its name.
 /// </summary>
 public class SoundEffector : MonoBehaviour
 {
@@ -12,24 +11,15 @@ public class SoundEffector : MonoBehaviour
 
 	public AudioSource audioSource;
 
-	Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
-
 	public bool Mute
 	{
-		get { return audioSource.mute; }
 		set { audioSource.mute = value; }
 	}
 
 	public void PlaySound(string clipName, float volume = 1f, float pitch = 1f)
 	{
-		AudioClip clip;
-		if (!clips.TryGetValue(clipName, out clip))
-		{
-			clip = AudioClip.Create(clipName, 1, 1, 44100, false);
-			clips.Add(clipName, clip);
-		}
 		audioSource.pitch = pitch;
-		audioSource.PlayOneShot(clip, volume);
+		audioSource.PlayOneShot(AudioClip.Create(clipName, 1, 1, 44100, false), volume);
 	}
 
 	/// <summary>

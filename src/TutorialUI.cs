@@ -38,8 +38,8 @@ public class TutorialUI : UIComponent
 	}
 
 	/// <summary>
-	/// Pulses the guide while the shapes fit; the first fit, when the game slows down, pulses
-	/// harder.
+	/// Pulses the guide while the shapes fit; on the first turn, when the game slows down, it
+	/// pulses harder.
 	/// </summary>
 	public void PlayTapGuide(bool first)
 	{

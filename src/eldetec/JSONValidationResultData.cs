@@ -4,7 +4,7 @@ namespace eldetec
 {
 	/// <summary>
 	/// The validation server's answer: status 200 when the receipt is valid, any other status with
-	/// its message when it is not; data holds the purchase the receipt describes.
+	/// its message when it is not; a valid answer carries the purchase it checked.
 	/// </summary>
 	[System.Serializable]
 	public class JSONValidationResultData

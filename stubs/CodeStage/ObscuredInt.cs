@@ -6,7 +6,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	[Serializable]
 	[JsonConverter(typeof(ObscuredIntConverter))]
-	public struct ObscuredInt : IEquatable<ObscuredInt>
+	public struct ObscuredInt
 	{
 		int value;
 
@@ -15,14 +15,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
 		public static implicit operator int(ObscuredInt o) { return o.value; }
 		public static ObscuredInt operator ++(ObscuredInt o) { return new ObscuredInt(o.value + 1); }
-		public static ObscuredInt operator --(ObscuredInt o) { return new ObscuredInt(o.value - 1); }
-		public static ObscuredInt operator +(ObscuredInt a, ObscuredInt b) { return new ObscuredInt(a.value + b.value); }
-		public static bool operator ==(ObscuredInt a, ObscuredInt b) { return a.value == b.value; }
-		public static bool operator !=(ObscuredInt a, ObscuredInt b) { return a.value != b.value; }
-
-		public bool Equals(ObscuredInt other) { return value == other.value; }
-		public override bool Equals(object obj) { return obj is ObscuredInt o && o.value == value; }
-		public override int GetHashCode() { return value.GetHashCode(); }
 		public override string ToString() { return value.ToString(); }
 	}
 

@@ -17,14 +17,12 @@ namespace DG.Tweening
 
 	public enum LoopType { Restart, Yoyo }
 
-	// Families in groups of three (In, Out, InOut) after Linear, so the curve is found by arithmetic.
+	// The eases the game names, numbered as families of three (In, Out, InOut) after Linear (Sine, Quad,
+	// Cubic, Quart, Quint, Expo, Circ, Back, Elastic, Bounce), so the curve is found by arithmetic.
 	public enum Ease
 	{
-		Unset, Linear,
-		InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-		InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo,
-		InCirc, OutCirc, InOutCirc, InBack, OutBack, InOutBack, InElastic, OutElastic, InOutElastic,
-		InBounce, OutBounce, InOutBounce
+		Linear = 1, InSine, OutSine, InOutSine, InQuad, OutQuad, InCubic = 8, OutCubic, InQuart = 11,
+		OutExpo = 18, InBack = 23, OutBack, OutElastic = 27, OutBounce = 30
 	}
 
 	public static class DOTween
@@ -59,13 +57,11 @@ namespace DG.Tweening
 		}
 
 		// Kills every running tween whose target equals the given one (Equals, so a boxed value works too).
-		public static int Kill(object targetOrId, bool complete = false)
+		public static void Kill(object targetOrId, bool complete = false)
 		{
-			int n = 0;
-			if (targetOrId == null) return 0;
+			if (targetOrId == null) return;
 			foreach (Tween t in tweens.ToArray())
-				if (t.target != null && targetOrId.Equals(t.target)) { t.Kill(complete); n++; }
-			return n;
+				if (t.target != null && targetOrId.Equals(t.target)) t.Kill(complete);
 		}
 
 		internal static T Add<T>(T t) where T : Tween
@@ -107,7 +103,7 @@ namespace DG.Tweening
 
 		internal static float Evaluate(Ease ease, float t)
 		{
-			if (ease == Ease.Linear || ease == Ease.Unset) return t;
+			if (ease == Ease.Linear) return t;
 			int family = ((int)ease - 2) / 3, kind = ((int)ease - 2) % 3;
 			if (kind == 0) return In(family, t);
 			if (kind == 1) return 1 - In(family, 1 - t);
@@ -122,9 +118,7 @@ namespace DG.Tweening
 				case 1: return t * t;
 				case 2: return t * t * t;
 				case 3: return t * t * t * t;
-				case 4: return t * t * t * t * t;
 				case 5: return t <= 0 ? 0 : Mathf.Pow(2, 10 * (t - 1));
-				case 6: return 1 - Mathf.Sqrt(1 - t * t);
 				case 7: return t * t * (2.70158f * t - 1.70158f);
 				case 8: return t <= 0 || t >= 1 ? t : -Mathf.Pow(2, 10 * (t - 1)) * Mathf.Sin((t - 1.075f) * 2 * Mathf.PI / 0.3f);
 				default: return 1 - OutBounce(1 - t);

@@ -67,7 +67,7 @@ namespace DG.Tweening
 		}
 
 		// Shakes the local position through vibrato random points a second, weaker towards the end when fadeOut, back to where it was.
-		public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
+		public static Tweener DOShakePosition(this Transform target, float duration, float strength, int vibrato, float randomness, bool snapping, bool fadeOut)
 		{
 			int n = Math.Max(2, (int)(vibrato * duration));
 			Vector3[] points = new Vector3[n + 1];
@@ -90,9 +90,9 @@ namespace DG.Tweening
 			return DOTween.To(() => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration).SetTarget(target);
 		}
 
-		public static int DOKill(this Component target, bool complete = false)
+		public static void DOKill(this Component target)
 		{
-			return DOTween.Kill(target, complete);
+			DOTween.Kill(target);
 		}
 	}
 }

@@ -75,7 +75,6 @@ namespace DG.Tweening
 		}
 
 		public void Pause() { playing = false; }
-		public void Play() { playing = true; }
 	}
 
 	public abstract class Tweener : Tween

@@ -21,8 +21,6 @@ namespace UnityEngine
 		static TextWriter output = Console.Out;
 		static readonly List<(FieldInfo field, object value)> statics = new List<(FieldInfo, object)>();
 		static readonly HashSet<Assembly> snapped = new HashSet<Assembly>();
-		static GameObject pressed;
-		static PointerEventData pointer;
 
 		public static IList<string> Scenes => scenes.Select(s => s.name).ToList();
 
@@ -33,9 +31,7 @@ namespace UnityEngine
 			scenes.Add((sceneName, rootTypes, setup));
 		}
 
-		internal static int IndexOf(string name) => scenes.FindIndex(s => s.name == name);
-		internal static (string name, Type[] roots, Action<SceneSetup> setup) Registration(string name) => IndexOf(name) is int i && i >= 0 ? scenes[i] : default;
-		internal static string NameOf(int index) => index >= 0 && index < scenes.Count ? scenes[index].name : "#" + index;
+		internal static (string name, Type[] roots, Action<SceneSetup> setup) Registration(string name) => scenes.Find(s => s.name == name);
 
 		// Every line the game and the stand-ins print goes through here.
 		public static void Print(string line)
@@ -51,7 +47,6 @@ namespace UnityEngine
 		{
 			ScenePlayer.output = output;
 			lock (lines) lines.Clear();
-			pressed = null;
 			try
 			{
 				Engine.Reset();
@@ -96,7 +91,6 @@ namespace UnityEngine
 			var p = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			string arg(int i) => i < p.Length ? p[i] : null;
 			string rest(int i) => string.Join(" ", p.Skip(i));
-			Action after = null;
 			switch (p[0])
 			{
 				case "wait": Act(() => Frames(FramesFor(arg(1), 0))); return;
@@ -106,14 +100,17 @@ namespace UnityEngine
 				case "tap":
 					Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 					Input.Press();
-					after = Input.Release;
 					break;
 				case "key":
-					if (Enum.TryParse(arg(1) ?? "", true, out KeyCode k)) { Input.PressKey(k); after = () => Input.ReleaseKey(k); }
+					if (Enum.TryParse(arg(1) ?? "", true, out KeyCode k)) Input.PressKey(k);
 					else Print("key: unknown key " + arg(1));
 					break;
-				case "press": Act(() => Press(arg(1), arg(2))); break;
-				case "release": Act(() => Release(arg(1))); break;
+				case "press":
+					Input.mousePosition = At(arg(2));
+					Input.Press();
+					Trigger(arg(1), "press", EventTriggerType.PointerDown);
+					break;
+				case "release": Trigger(arg(1), "release", EventTriggerType.PointerUp); break;
 				case "click": Click(arg(1)); break;
 				case "type":
 					var field = Find(arg(1), "type", typeof(InputField)) as InputField;
@@ -129,7 +126,6 @@ namespace UnityEngine
 				default: Print("unknown command: " + p[0]); return;
 			}
 			Frames(1);
-			after?.Invoke();
 		}
 
 		static object Parse(string s)
@@ -169,32 +165,24 @@ namespace UnityEngine
 			return null;
 		}
 
+		// Like Unity, an enabled CanvasGroup above that is not interactable makes the Button not interactable.
 		static void Click(string path)
 		{
 			var b = Find(path, "click", typeof(Button)) as Button;
 			if (b == null) return;
 			if (!b.enabled) Print("click: " + path + " has its Button disabled");
-			else if (!b.IsInteractable()) Print("click: " + path + " is not interactable");
+			else if (Blocked(b.transform)) Print("click: " + path + " is not interactable");
 			else Act(() => b.onClick.Invoke());
 		}
+		static bool Blocked(Transform t) => !(t is null) && (t.go.Existing(typeof(CanvasGroup)) is CanvasGroup g && g.enabled && !g.interactable || Blocked(t.parentT));
 
 		static Vector2 At(string x) => new Vector2(Num(x ?? "0.5") * Screen.width, Screen.height / 2f);
-		static void Send<T>(GameObject g, Action<T> a)
-		{
-			foreach (var h in g.components.OfType<T>().ToArray()) Act(() => a(h));
-		}
 
-		// press/move/release: pointer events on the EventTrigger (and other handlers) at PATH.
-		static void Press(string path, string x)
+		// press/release: the pointer-down/up entries of the EventTrigger at PATH; move: the pointer moves.
+		static void Trigger(string path, string command, EventTriggerType id)
 		{
-			var at = At(x);
-			Input.mousePosition = at;
-			Input.Press();
-			var g = Find(path, "press", typeof(IPointerDownHandler))?.gameObject;
-			if (g == null) return;
-			pointer = new PointerEventData(null) { position = at, pressPosition = at };
-			pressed = g;
-			Send<IPointerDownHandler>(g, h => h.OnPointerDown(pointer));
+			var t = Find(path, command, typeof(EventTrigger)) as EventTrigger;
+			if (t != null) Act(() => t.Execute(id));
 		}
 
 		static void Move(string x, string seconds)
@@ -204,37 +192,16 @@ namespace UnityEngine
 			int n = FramesFor(seconds, 0.2f);
 			for (int i = 1; i <= n && !Engine.quit; i++)
 			{
-				var at = Vector2.Lerp(from, to, (float)i / n);
-				Input.mousePosition = at;
-				if (pressed != null)
-				{
-					pointer.delta = at - pointer.position;
-					pointer.position = at;
-					if (!pointer.dragging) { pointer.dragging = true; Send<IBeginDragHandler>(pressed, h => h.OnBeginDrag(pointer)); }
-					Send<IDragHandler>(pressed, h => h.OnDrag(pointer));
-				}
+				Input.mousePosition = Vector2.Lerp(from, to, (float)i / n);
 				Engine.Frame();
 			}
-		}
-
-		static void Release(string path)
-		{
-			Input.Release();
-			var g = Find(path, "release", typeof(IPointerUpHandler))?.gameObject;
-			var data = pointer ?? new PointerEventData(null) { position = Input.mousePosition };
-			pressed = null;
-			pointer = null;
-			if (g == null) return;
-			data.delta = Vector2.zero;
-			Send<IPointerUpHandler>(g, h => h.OnPointerUp(data));
-			if (data.dragging) Send<IEndDragHandler>(g, h => h.OnEndDrag(data));
 		}
 
 		// show: each visible panel (a UIComponent whose Alpha is above 0) and each visible text (active,
 		// no CanvasGroup at alpha 0 and no zero scale on it or above it).
 		static void Show()
 		{
-			foreach (var r in Engine.Roots().Where(g => !g.asset).ToArray()) Show(r);
+			foreach (var r in Engine.Roots().ToArray()) Show(r);
 		}
 		static void Show(GameObject g)
 		{
@@ -243,11 +210,10 @@ namespace UnityEngine
 			{
 				if (IsPanel(c.GetType()) && c.GetType().GetProperty("Alpha")?.GetValue(c) is float a && a > 0)
 					Print("[panel] " + Engine.PathOf(g));
-				string text = (c as Text)?.text ?? (c as TMP_Text)?.text;
-				if (!string.IsNullOrEmpty(text) && ((Behaviour)c).enabled && !Faded(g))
-					Print(Engine.PathOf(g) + ": " + text.Replace("\r", "").Replace("\n", "\\n"));
+				if (c is TextMeshProUGUI t && !string.IsNullOrEmpty(t.text) && t.enabled && !Faded(g))
+					Print(Engine.PathOf(g) + ": " + t.text.Replace("\r", "").Replace("\n", "\\n"));
 			}
-			foreach (var t in g.transform.children.ToArray()) Show(t.go);
+			foreach (var child in g.transform.children.ToArray()) Show(child.go);
 		}
 		static bool IsPanel(Type t) { for (; t != null; t = t.BaseType) if (t.Name == "UIComponent") return true; return false; }
 		static bool Faded(GameObject g)

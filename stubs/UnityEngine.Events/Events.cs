@@ -7,25 +7,21 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
+	// Instantiate gives a copy's events no listeners, as the listeners were added at run time.
 	public abstract class UnityEventBase
 	{
 		internal readonly List<Delegate> calls = new List<Delegate>();
-		public void RemoveAllListeners() => calls.Clear();
-		internal void Add(Delegate d) => calls.Add(d);
-		internal void Remove(Delegate d) => calls.RemoveAll(x => x.Equals(d));
 	}
 
 	public class UnityEvent : UnityEventBase
 	{
-		public void AddListener(UnityAction call) => Add(call);
-		public void RemoveListener(UnityAction call) => Remove(call);
+		public void AddListener(UnityAction call) => calls.Add(call);
 		public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase
 	{
-		public void AddListener(UnityAction<T0> call) => Add(call);
-		public void RemoveListener(UnityAction<T0> call) => Remove(call);
+		public void AddListener(UnityAction<T0> call) => calls.Add(call);
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in calls.ToArray()) a(arg0); }
 	}
 }

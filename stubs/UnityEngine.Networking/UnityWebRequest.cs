@@ -7,23 +7,17 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-	public class UploadHandler
+	public class UploadHandlerRaw
 	{
-		internal byte[] data;
-	}
-
-	public class UploadHandlerRaw : UploadHandler
-	{
+		internal readonly byte[] data;
 		public UploadHandlerRaw(byte[] data) { this.data = data; }
 	}
 
-	public class DownloadHandler
+	public class DownloadHandlerBuffer
 	{
 		internal byte[] data;
 		public string text { get { return data == null ? null : Encoding.UTF8.GetString(data); } }
 	}
-
-	public class DownloadHandlerBuffer : DownloadHandler { }
 
 	// Done when the HTTP exchange has finished. The player's frames run faster than real time, so a
 	// look at isDone waits for the exchange: a run then repeats whatever the network's speed.
@@ -37,10 +31,9 @@ namespace UnityEngine.Networking
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
-		public string url;
-		public string method;
-		public UploadHandler uploadHandler;
-		public DownloadHandler downloadHandler;
+		readonly string url, method;
+		public UploadHandlerRaw uploadHandler;
+		public DownloadHandlerBuffer downloadHandler;
 		public long responseCode { get; private set; }
 		public string error { get; private set; }
 		public bool isNetworkError { get; private set; }

@@ -43,11 +43,5 @@ namespace UnityEngine
 			Debug.Log("[social] ReportScore " + score + " " + board);
 			callback(false);
 		}
-
-		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
-		{
-			Debug.Log("[social] ReportProgress " + achievementID + " " + progress);
-			callback(false);
-		}
 	}
 }

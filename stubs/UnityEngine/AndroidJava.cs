@@ -7,15 +7,13 @@ namespace UnityEngine
 	{
 		readonly string className;
 
-		public AndroidJavaObject(string className, params object[] args)
+		internal AndroidJavaObject(string className)
 		{
 			this.className = className;
 		}
 
-		public void Call(string methodName, params object[] args) { Print(methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { Print(methodName, args); return default(T); }
 		public void CallStatic(string methodName, params object[] args) { Print(methodName, args); }
-		public T CallStatic<T>(string methodName, params object[] args) { Print(methodName, args); return default(T); }
 		public T Get<T>(string fieldName) { Print(fieldName, null); return default(T); }
 		public T GetStatic<T>(string fieldName) { Print(fieldName, null); return default(T); }
 		public void Dispose() { }

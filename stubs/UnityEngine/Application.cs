@@ -8,17 +8,15 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum SystemLanguage { Arabic = 1, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23, Portuguese = 28, Russian = 30, Spanish = 34, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum RuntimePlatform { WindowsEditor, Android }
+	public enum SystemLanguage { Arabic, English, German, Italian, Japanese, Korean, Portuguese, Russian, Spanish, ChineseSimplified, ChineseTraditional }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
+	public enum LogType { Error, Warning, Log, Exception }
 
 	public static class Application
 	{
-		public delegate void LogCallback(string condition, string stackTrace, LogType type);
-		public delegate void LowMemoryCallback();
-		public static event LogCallback logMessageReceived;
-		public static event LowMemoryCallback lowMemory;
+		public static event Action<string, string, LogType> logMessageReceived;
+		public static event Action lowMemory;
 		static string dataPath;
 
 		public static RuntimePlatform platform => RuntimePlatform.Android;
@@ -50,42 +48,27 @@ namespace UnityEngine
 		internal static void Reset() { width = 1080; height = 1920; }
 	}
 
-	public enum KeyCode
-	{
-		None, Backspace, Tab, Return, Escape, Space, Menu,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1, Mouse2
-	}
+	public enum KeyCode { Escape, C, R }
 
+	// The player's commands press the button or a key for one frame.
 	public static class Input
 	{
-		static readonly bool[] down = new bool[3], up = new bool[3], held = new bool[3];
-		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
+		static bool down;
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; internal set; }
-		public static bool GetMouseButtonDown(int button) => down[button];
-		public static bool GetMouseButtonUp(int button) => up[button];
-		public static bool GetMouseButton(int button) => held[button];
+		public static bool GetMouseButtonDown(int button) => down && button == 0;
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
-		public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
 
-		internal static void Press() { down[0] = held[0] = true; }
-		internal static void Release() { held[0] = false; up[0] = true; }
-		internal static void PressKey(KeyCode k) { keysDown.Add(k); keysHeld.Add(k); }
-		internal static void ReleaseKey(KeyCode k) { keysHeld.Remove(k); keysUp.Add(k); }
+		internal static void Press() => down = true;
+		internal static void PressKey(KeyCode k) => keysDown.Add(k);
 		internal static void EndFrame()
 		{
-			Array.Clear(down, 0, 3);
-			Array.Clear(up, 0, 3);
+			down = false;
 			keysDown.Clear();
-			keysUp.Clear();
 		}
 		internal static void Reset()
 		{
 			EndFrame();
-			Array.Clear(held, 0, 3);
-			keysHeld.Clear();
 			mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 		}
 	}
@@ -113,43 +96,26 @@ namespace UnityEngine
 	// Keys live in one JSON file, PlayerPrefs.json, in Application.persistentDataPath; every change is written at once.
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> keys;
+		static Dictionary<string, string> keys;
 		static string file;
 
 		internal static void Load()
 		{
 			file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
-			keys = File.Exists(file)
-				? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(file), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None })
-				: new Dictionary<string, object>();
+			keys = File.Exists(file) ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
 		}
-		static Dictionary<string, object> Keys { get { if (keys == null) Load(); return keys; } }
-		static void Set(string key, object value) { Keys[key] = value; Save(); }
 
-		public static void SetInt(string key, int value) => Set(key, (long)value);
-		public static void SetFloat(string key, float value) => Set(key, (double)value);
-		public static void SetString(string key, string value) => Set(key, value ?? "");
-		public static int GetInt(string key, int defaultValue = 0) => Keys.TryGetValue(key, out var v) && v is long l ? (int)l : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0) => Keys.TryGetValue(key, out var v) && v is double d ? (float)d : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => Keys.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-		public static bool HasKey(string key) => Keys.ContainsKey(key);
-		public static void DeleteKey(string key) { Keys.Remove(key); Save(); }
-		public static void DeleteAll() { Keys.Clear(); Save(); }
+		public static void SetString(string key, string value) { keys[key] = value ?? ""; Save(); }
+		public static string GetString(string key, string defaultValue) => keys.TryGetValue(key, out var v) ? v : defaultValue;
 		public static void Save()
 		{
-			var k = Keys;
 			Directory.CreateDirectory(Path.GetDirectoryName(file));
-			File.WriteAllText(file, JsonConvert.SerializeObject(k, Formatting.Indented));
+			File.WriteAllText(file, JsonConvert.SerializeObject(keys, Formatting.Indented));
 		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 	public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	public sealed class MultilineAttribute : Attribute { public MultilineAttribute(int lines = 3) { } }
+	public sealed class MultilineAttribute : Attribute { }
 	public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }

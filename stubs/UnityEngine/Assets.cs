@@ -7,39 +7,23 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Shader : Object { }
-
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
-		public Shader shader;
 		internal Material() { }
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; name = source.name; props = new Dictionary<string, object>(source.props); }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Material(Material source) { name = source.name; props = new Dictionary<string, object>(source.props); }
+		public Color color { get { return Get("_Color", Color.white); } set { props["_Color"] = value; } }
+		public Texture mainTexture { get { return Get<Texture>("_MainTex", null); } set { props["_MainTex"] = value; } }
 		public Vector2 mainTextureOffset { get { return Get("_MainTex_ST_Offset", Vector2.zero); } set { props["_MainTex_ST_Offset"] = value; } }
 		public Vector2 mainTextureScale { get { return Get("_MainTex_ST_Scale", Vector2.one); } set { props["_MainTex_ST_Scale"] = value; } }
 		T Get<T>(string n, T d) => props.TryGetValue(n, out var v) && v is T t ? t : d;
 		public void SetColor(string n, Color c) => props[n] = c;
-		public Color GetColor(string n) => Get(n, n == "_Color" ? Color.white : default(Color));
 		public void SetFloat(string n, float f) => props[n] = f;
 		public float GetFloat(string n) => Get(n, 0f);
-		public void SetTexture(string n, Texture t) => props[n] = t;
-		public Texture GetTexture(string n) => Get<Texture>(n, null);
 	}
 
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
-	public class Texture2D : Texture
-	{
-		internal Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
-	public class Sprite : Object { }
+	public class Texture : Object { }
+	public class Texture2D : Texture { }
 	public class AudioClip : Object
 	{
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name };
@@ -55,7 +39,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!own) { sharedMaterial = sharedMaterial ? new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" } : new Material((Shader)null) { name = name }; own = true; }
+				if (!own) { sharedMaterial = sharedMaterial ? new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" } : new Material { name = name }; own = true; }
 				return sharedMaterial;
 			}
 			set { sharedMaterial = value; own = true; }
@@ -63,31 +47,23 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
-	public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
 
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
 		public float aspect => (float)Screen.width / Screen.height;
-		public static Camera main => Object.FindObjectOfType<Camera>();
 	}
 
+	// Remembers the state played.
 	public class Animator : Behaviour
 	{
 		string state = "";
-		float at;
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-		{
-			state = stateName;
-			at = float.IsInfinity(normalizedTime) ? 0 : normalizedTime;
-		}
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state, at);
+		public void Play(string stateName, int layer = -1, float normalizedTime = 0) => state = stateName;
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
 	}
 	public struct AnimatorStateInfo
 	{
-		readonly string state;
-		public float normalizedTime { get; }
-		internal AnimatorStateInfo(string state, float at) { this.state = state; normalizedTime = at; }
+		internal string state;
 		public bool IsName(string name) => name == state;
 	}
 
@@ -95,10 +71,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public int particleCount { get; private set; }
-		public bool isPlaying { get; private set; }
 		public void Emit(int count) => particleCount += count;
-		public void Play(bool withChildren = true) => isPlaying = true;
-		public void Stop(bool withChildren = true) => isPlaying = false;
 
 		bool emitting = true;
 		float rate = 10, gravity;
@@ -128,14 +101,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1, time;
-		public bool loop, mute, playOnAwake = true;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; Sound(clip); }
-		public void Stop() => isPlaying = false;
-		public void Pause() => isPlaying = false;
-		public void UnPause() => isPlaying = true;
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => Sound(clip);
+		public float volume = 1, pitch = 1;
+		public bool loop, mute;
+		public void Play() => Sound(clip);
+		public void PlayOneShot(AudioClip clip, float volumeScale) => Sound(clip);
 		void Sound(AudioClip c)
 		{
 			if (c && !mute && !AudioListener.pause && AudioListener.volume > 0 && isActiveAndEnabled)
@@ -146,10 +115,10 @@ namespace UnityEngine
 	public class CanvasGroup : Behaviour
 	{
 		public float alpha = 1;
-		public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
+		public bool interactable = true;
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { ScaleToFit }
 	public static class GUI
 	{
 		public static Color color = Color.white;
@@ -157,38 +126,30 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
 	}
 
-	// Reads `Resources/<path>.json` in the program's folder into a new object; engine assets that have
-	// no file (prefabs, textures, clips) come blank, named after the path's last part.
+	// Reads `Resources/<path>.json` in the program's folder into a new ScriptableObject, once a run.
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 		internal static void Reset() => cache.Clear();
 		static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static Object Load(string path, Type type)
+		public static T Load<T>(string path) where T : ScriptableObject
 		{
-			if (typeof(Component).IsAssignableFrom(type)) return ((GameObject)Load(path, typeof(GameObject))).GetComponent(type);
-			string key = type.FullName + ":" + path;
-			if (cache.TryGetValue(key, out var o) && (o is null || o)) return o;
-			string file = Path.Combine(Root, path + ".json"), last = path.Split('/').Last();
-			if (File.Exists(file))
-			{
-				o = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);
-				JsonUtility.FromJsonOverwrite(File.ReadAllText(file), o);
-				o.name = last;
-			}
-			else if (type == typeof(GameObject)) o = new GameObject(last) { asset = true };
-			else o = Build.Asset(type, last);
-			return cache[key] = o;
+			string key = typeof(T).FullName + ":" + path, file = Path.Combine(Root, path + ".json");
+			if (cache.TryGetValue(key, out var o)) return (T)o;
+			if (!File.Exists(file)) return null;
+			o = ScriptableObject.CreateInstance(typeof(T));
+			JsonUtility.FromJsonOverwrite(File.ReadAllText(file), o);
+			o.name = path.Split('/').Last();
+			return (T)(cache[key] = o);
 		}
-		public static T[] LoadAll<T>(string path) where T : Object
+		public static T[] LoadAll<T>(string path) where T : ScriptableObject
 		{
 			string dir = Path.Combine(Root, path);
 			if (!Directory.Exists(dir)) return new T[0];
 			return Directory.GetFiles(dir, "*.json").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n, StringComparer.Ordinal)
-				.Select(n => Load<T>(path.TrimEnd('/') + "/" + n)).Where(x => x != null).ToArray();
+				.Select(n => Load<T>(path.TrimEnd('/') + "/" + n)).ToArray();
 		}
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { done = true, prog = 1 };
+		public static void UnloadUnusedAssets() { }
 	}
 }

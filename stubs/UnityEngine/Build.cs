@@ -151,7 +151,7 @@ namespace UnityEngine
 		}
 
 		// Plain engine assets (Material, Texture2D, Sprite, AudioClip...) come blank, named after the field.
-		internal static Object Asset(Type t, string name)
+		static Object Asset(Type t, string name)
 		{
 			if (t.Assembly != typeof(Object).Assembly || t.IsAbstract || typeof(ScriptableObject).IsAssignableFrom(t) || typeof(Component).IsAssignableFrom(t)) return null;
 			var o = (Object)Activator.CreateInstance(t, true);
@@ -160,10 +160,9 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate ----
-		internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original)
 		{
-			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is Material m) return new Material(m) { name = m.name + "(Clone)" };
+			if (!original) throw new ArgumentException("Instantiate: the original is null");
 			var src = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>();
 			GameObject root;
@@ -176,16 +175,9 @@ namespace UnityEngine
 						foreach (var f in SerializedFields(a.GetType()))
 							f.SetValue(pair.Value, Remap(f.GetValue(a), map));
 				root.name = src.name + "(Clone)";
-				if (parent is null || worldStays)
-				{
-					root.transform.SetParent(parent, false);
-					root.transform.position = src.transform.position;
-					root.transform.rotation = src.transform.rotation;
-					if (parent is null) root.transform.localScale = src.transform.lossyScale;
-				}
-				else root.transform.SetParent(parent, false);
-				if (position.HasValue) root.transform.position = position.Value;
-				if (rotation.HasValue) root.transform.rotation = rotation.Value;
+				root.transform.position = src.transform.position;
+				root.transform.rotation = src.transform.rotation;
+				root.transform.localScale = src.transform.lossyScale;
 			}
 			finally { Engine.building--; }
 			Engine.Activate(root);
@@ -238,8 +230,7 @@ namespace UnityEngine
 
 		// Every array or List field `field` of a `type` (or subclass) built in this scene gets `length`
 		// elements, each filled like a field; element objects are named `field[i]`.
-		public SceneSetup ArrayLength(Type type, string field, int length) { lengths.Add((type, field, length)); return this; }
-		public SceneSetup ArrayLength<T>(string field, int length) => ArrayLength(typeof(T), field, length);
+		public SceneSetup ArrayLength<T>(string field, int length) { lengths.Add((typeof(T), field, length)); return this; }
 
 		// Runs on every T the scene builds (and every T GetComponent adds later), after its fields are
 		// filled and before any Awake.

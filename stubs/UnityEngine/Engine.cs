@@ -10,38 +10,33 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public const float Step = 1f / 60f;
+		internal const float Step = 1f / 60f;
 		static float scale = 1;
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0, value); } }
-		public static float time => (float)Engine.time;
-		public static int frameCount => Engine.frame;
 		internal static void Tick() { unscaledDeltaTime = Step; deltaTime = Step * scale; }
 		internal static void Reset() { scale = 1; deltaTime = unscaledDeltaTime = 0; }
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForEndOfFrame { }
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal bool done;
-		internal float prog;
 		public virtual bool isDone => done;
-		public virtual float progress => prog;
+		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	internal sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal double until;
@@ -55,7 +50,7 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(Object obj, double at)> doomed = new List<(Object, double)>();
+		static readonly List<Object> doomed = new List<Object>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static int building, frame, phase;
 		internal static double time;
@@ -76,7 +71,6 @@ namespace UnityEngine
 				}
 			Message(all, "Update");
 			RunCoroutines(false);
-			Message(all, "LateUpdate");
 			SceneManager.Tick();
 			Message(all, "OnGUI");
 			RunCoroutines(true);
@@ -121,49 +115,29 @@ namespace UnityEngine
 		{
 			if (building > 0 || g.dying || !g.activeInHierarchy) return;
 			foreach (var b in g.components.OfType<MonoBehaviour>().ToArray())
-			{
-				if (b.destroyed) continue;
-				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
-				if (b.enabled && !b.onEnabled && !b.destroyed && g.activeInHierarchy) { b.onEnabled = true; Call(b, "OnEnable"); }
-			}
+				if (!b.destroyed && !b.awoken) { b.awoken = true; Call(b, "Awake"); }
 			foreach (var c in g.transform.children.ToArray()) Activate(c.go);
 		}
 
-		static void Deactivate(GameObject g)
-		{
-			foreach (var b in g.components.OfType<MonoBehaviour>().ToArray())
-			{
-				StopCoroutines(c => ReferenceEquals(c.owner, b));
-				if (b.onEnabled) { b.onEnabled = false; Call(b, "OnDisable"); }
-			}
-			foreach (var c in g.transform.children.ToArray()) Deactivate(c.go);
-		}
-
+		// A deactivated object's coroutines stop, as in Unity.
 		internal static void ActiveChanged(GameObject g, bool was)
 		{
 			if (building > 0 || g.dying) return;
-			bool now = g.activeInHierarchy;
-			if (now && !was) Activate(g);
-			else if (was && !now) Deactivate(g);
+			if (g.activeInHierarchy) { if (!was) Activate(g); }
+			else if (was) StopCoroutines(c => !c.owner.go.activeInHierarchy);
 		}
 
-		internal static void EnabledChanged(Behaviour c)
+		// ---- destroy at the end of the frame ----
+		internal static void Destroy(Object o)
 		{
-			if (!(c is MonoBehaviour b) || b.go is null || !b.awoken || building > 0 || b.go.dying || !b.go.activeInHierarchy) return;
-			if (b.enabled && !b.onEnabled) { b.onEnabled = true; Call(b, "OnEnable"); }
-			else if (!b.enabled && b.onEnabled) { b.onEnabled = false; Call(b, "OnDisable"); }
-		}
-
-		// ---- destroy ----
-		internal static void Destroy(Object o, float t)
-		{
-			if (o) doomed.Add((o, time + t));
+			if (o) doomed.Add(o);
 		}
 
 		static void ProcessDestroys()
 		{
-			foreach (var d in doomed.ToArray())
-				if (d.at <= time + 1e-6) { doomed.Remove(d); DestroyNow(d.obj); }
+			var now = doomed.ToArray();
+			doomed.Clear();
+			foreach (var o in now) DestroyNow(o);
 		}
 
 		internal static void DestroyNow(Object o)
@@ -176,8 +150,6 @@ namespace UnityEngine
 				all.ForEach(x => x.dying = true);
 				var comps = all.SelectMany(x => x.components).ToArray();
 				foreach (var b in comps.OfType<MonoBehaviour>())
-					if (b.onEnabled) { b.onEnabled = false; Call(b, "OnDisable"); }
-				foreach (var b in comps.OfType<MonoBehaviour>())
 					if (b.awoken) Call(b, "OnDestroy");
 				g.transform.parentT?.children.Remove(g.transform);
 				foreach (var x in all) { x.destroyed = true; objects.Remove(x); kept.Remove(x); }
@@ -188,7 +160,6 @@ namespace UnityEngine
 				if (c is Transform) return;
 				if (c is MonoBehaviour b)
 				{
-					if (b.onEnabled) { b.onEnabled = false; Call(b, "OnDisable"); }
 					if (b.awoken) Call(b, "OnDestroy");
 					behaviours.Remove(b);
 				}
@@ -206,7 +177,7 @@ namespace UnityEngine
 
 		internal static void DestroyScene()
 		{
-			foreach (var g in Roots().Where(g => !kept.Contains(g) && !g.asset).ToArray()) DestroyNow(g);
+			foreach (var g in Roots().Where(g => !kept.Contains(g)).ToArray()) DestroyNow(g);
 		}
 
 		internal static void DestroyAll()
@@ -224,14 +195,13 @@ namespace UnityEngine
 
 		internal static IEnumerable<Object> FindAll(Type t)
 		{
-			if (t == typeof(GameObject)) return objects.Where(g => !g.dying && g.activeInHierarchy).ToArray();
 			return objects.Where(g => !g.dying && g.activeInHierarchy).SelectMany(g => g.components).Where(c => t.IsInstanceOfType(c) && !c.destroyed).ToArray();
 		}
 
 		internal static GameObject FindPath(string path)
 		{
 			var parts = path.Split('/');
-			foreach (var r in Roots().Where(g => g.name == parts[0] && !g.asset && !g.dying))
+			foreach (var r in Roots().Where(g => g.name == parts[0] && !g.dying))
 			{
 				var t = Walk(r.transform, parts, 1);
 				if (!(t is null)) return t.go;
@@ -254,22 +224,20 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (routine == null) throw new NullReferenceException("routine is null");
 			if (!owner.go.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
-				return null;
+				Debug.LogError("coroutine not started: " + owner.name + " is inactive");
+				return;
 			}
-			var c = new Coroutine { owner = owner, routine = routine };
+			var c = new Coroutine { owner = owner };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Step(c);
-			return c;
 		}
 
-		internal static void StopCoroutines(Func<Coroutine, bool> which) { foreach (var c in coroutines) if (which(c)) c.done = true; }
+		static void StopCoroutines(Func<Coroutine, bool> which) { foreach (var c in coroutines) if (which(c)) c.done = true; }
 
 		static void RunCoroutines(bool endOfFrame)
 		{
@@ -284,7 +252,6 @@ namespace UnityEngine
 			if (c.wait is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (c.wait is WaitForSeconds) return time >= c.until - 1e-6;
-			if (c.wait is Coroutine o) return o.done;
 			if (c.wait is AsyncOperation a) return a.isDone;
 			return c.frame < frame;
 		}

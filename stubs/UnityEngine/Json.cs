@@ -19,10 +19,8 @@ namespace UnityEngine
 			ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
 		};
 
-		public static string ToJson(object obj, bool prettyPrint = false) =>
-			obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
-		public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-		public static object FromJson(string json, Type type) => JsonConvert.DeserializeObject(json, type, settings);
+		public static string ToJson(object obj) => obj == null ? "" : JsonConvert.SerializeObject(obj, settings);
+		public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, settings);
 		public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, settings);
 
 		class FieldResolver : DefaultContractResolver

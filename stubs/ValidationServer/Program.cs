@@ -17,12 +17,7 @@ while (true)
 	HttpListenerContext context = listener.GetContext();
 	string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
 	Console.WriteLine("[validation] " + context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + body);
-	if (context.Request.HttpMethod == "POST")
-	{
-		context.Response.ContentType = "application/json";
-		context.Response.OutputStream.Write(refusal);
-	}
-	else
-		context.Response.StatusCode = 405;
+	context.Response.ContentType = "application/json";
+	context.Response.OutputStream.Write(refusal);
 	context.Response.Close();
 }
