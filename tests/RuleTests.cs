@@ -267,4 +267,20 @@ public class RuleTests
 		Assert.Equal(packed, values.ToByteArray());
 		Assert.Equal(values, packed.ToUshortArray());
 	}
+
+	// A purchase the store pays counts at once without the receipt check; with it, the refused
+	// receipt (no server answers here) keeps no-ads off.
+	[Theory]
+	[InlineData(false, true)]
+	[InlineData(true, false)]
+	public void APaidPurchaseCountsOnlyWhenItsReceiptIsNotRefused(bool validate, bool noads)
+	{
+		string save = Play.Seed(p => p.tutorialPlayed = true);
+		Run(save, Home, Do(() =>
+		{
+			data.configurationData.validateIapPurchase = validate;
+			UnityEngine.Purchasing.StandardPurchasingModule.PayNextPurchaseForTest("receipt");
+		}), "click UI/homeUI/settingButton/button", "wait 1", "click UI/settingUI/noAdsButton/button", "wait 2");
+		Assert.Equal(noads, Play.Player(save).noads);
+	}
 }
