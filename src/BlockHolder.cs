@@ -100,7 +100,7 @@ public class BlockHolder : MonoBehaviour
 	{
 		defaultBlockHolder.DestroyBlocks();
 		for (int i = 0; i < themes.Length; i++)
-			defaultBlockHolder.blocks.Add(CreateBlock(themes[i], defaultBlockHolder.transform, new Vector3(i * 2.5f, 0f, 0f)));
+			defaultBlockHolder.blocks.Add(CreateBlock(themes[i], defaultBlockHolder.transform, new Vector3(i * DefaultBlockHolder.GAP, 0f, 0f)));
 	}
 
 	/// <summary>

@@ -8,7 +8,7 @@ using DG.Tweening;
 /// </summary>
 public class DefaultBlockHolder : MonoBehaviour
 {
-	const float GAP = 2.5f;
+	public const float GAP = 2.5f;
 	const float SPREAD_GAP = 10f;
 
 	[System.NonSerialized]

@@ -44,40 +44,36 @@ namespace UnityEngine
 		// ---- scene ----
 		internal static void Scene(Type[] roots, Action<SceneSetup> configure)
 		{
+			singles.Clear();
+			setup = new SceneSetup();
+			configure?.Invoke(setup);
+			Make(() => roots.Select(t => singles[t] = Engine.AddComponent(new GameObject(t.Name), t)).ToList());
+		}
+
+		// GetComponent on an object without the component adds one, filled like a scene's.
+		internal static Component AddFilled(GameObject g, Type t)
+		{
+			return Make(() => new List<Component> { Engine.AddComponent(g, t) })[0];
+		}
+
+		// Makes the components and fills their fields, with the scene's setup applied to all made on the
+		// way, before any Awake; then wakes their objects.
+		static List<Component> Make(Func<List<Component>> make)
+		{
 			var outer = made;
 			made = new List<Component>();
 			Engine.building++;
 			List<Component> comps;
 			try
 			{
-				singles.Clear();
-				setup = new SceneSetup();
-				configure?.Invoke(setup);
-				comps = roots.Select(t => { var c = Engine.AddComponent(new GameObject(t.Name), t); singles[t] = c; made.Add(c); return c; }).ToList();
+				comps = make();
+				made.AddRange(comps);
 				foreach (var c in comps) FillFields(c, c.gameObject, new List<Type> { c.GetType() });
 				setup.Apply(made);
 			}
 			finally { Engine.building--; made = outer; }
 			foreach (var c in comps) Engine.Activate(c.gameObject);
-		}
-
-		// GetComponent on an object without the component adds one, filled like a scene's.
-		internal static Component AddFilled(GameObject g, Type t)
-		{
-			var outer = made;
-			made = new List<Component>();
-			Engine.building++;
-			Component c;
-			try
-			{
-				c = Engine.AddComponent(g, t);
-				made.Add(c);
-				FillFields(c, g, new List<Type> { t });
-				setup.Apply(made);
-			}
-			finally { Engine.building--; made = outer; }
-			Engine.Activate(g);
-			return c;
+			return comps;
 		}
 
 		static void FillFields(object target, GameObject owner, List<Type> chain)
