@@ -1,4 +1,5 @@
 using DraronexFramework.MVC;
+using DraronexFramework.Utils;
 
 /// <summary>
 /// Buys the current theme with coins when the player has enough; otherwise the coins beep.
@@ -24,6 +25,12 @@ public class OnHomeUnlockClicked : Command
         dataManager.playerData.coin = (int)dataManager.playerData.coin - themeData.price;
         ui.coinUI.ConsumeCoin(themeData.price);
 
-        CommandManager.DispatchEvent(new GamePlayEvent("OnThemePurchased", themeData));
+        // The unlock starts once the button's 0.2 s press has played, so its shrink is not undone.
+        ui.Block();
+        DelayedCaller.DelayedCall(0.2f, delegate
+        {
+            ui.DisBlock();
+            CommandManager.DispatchEvent(new GamePlayEvent("OnThemePurchased", themeData));
+        });
     }
 }

@@ -83,13 +83,14 @@ public class JobTestsA
 	{
 		string save = Returning(300);
 		float play = 0;
-		string output = Go(save, Home, Right, "click UI/homeUI/unlockButton/button\nwait 1",
+		string output = Go(save, Home, Right, "click UI/homeUI/unlockButton/button\nwait 1\nshow",
 			(Act)(() => play = Object.FindObjectOfType<HomeUI>().playButton.transform.localScale.x),
 			Right, Right, Right, "click UI/homeUI/unlockButton/button\nwait 1");
 		PlayerData player = Play.Player(save);
 		Assert.Equal(100, (int)player.coin);
 		Assert.Equal(new[] { "Planet", "Candy" }, player.availableThemes);
 		Assert.True(play > 1);
+		Assert.DoesNotContain("unlockButton/text", output.Split("[panel] UI/homeUI")[2]);
 		Assert.Contains("[sound] Beep", output);
 	}
 

@@ -106,11 +106,14 @@ namespace UnityEngine
 					else Print("key: unknown key " + arg(1));
 					break;
 				case "press":
+					if (!(Find(arg(1), "press", typeof(EventTrigger)) is EventTrigger down)) break;
 					Input.mousePosition = At(arg(2));
 					Input.Press();
-					Trigger(arg(1), "press", EventTriggerType.PointerDown);
+					Act(() => down.Execute(EventTriggerType.PointerDown));
 					break;
-				case "release": Trigger(arg(1), "release", EventTriggerType.PointerUp); break;
+				case "release":
+					if (Find(arg(1), "release", typeof(EventTrigger)) is EventTrigger up) Act(() => up.Execute(EventTriggerType.PointerUp));
+					break;
 				case "click": Click(arg(1)); break;
 				case "type":
 					var field = Find(arg(1), "type", typeof(InputField)) as InputField;
@@ -161,6 +164,7 @@ namespace UnityEngine
 			if (g == null) Print(command + ": no object " + path);
 			else if (c == null) Print(command + ": no " + type.Name + " at " + path);
 			else if (!g.activeInHierarchy) Print(command + ": " + path + " is not active");
+			else if (OffScreen(g)) Print(command + ": " + path + " is not on the screen");
 			else return c;
 			return null;
 		}
@@ -178,13 +182,7 @@ namespace UnityEngine
 
 		static Vector2 At(string x) => new Vector2(Num(x ?? "0.5") * Screen.width, Screen.height / 2f);
 
-		// press/release: the pointer-down/up entries of the EventTrigger at PATH; move: the pointer moves.
-		static void Trigger(string path, string command, EventTriggerType id)
-		{
-			var t = Find(path, command, typeof(EventTrigger)) as EventTrigger;
-			if (t != null) Act(() => t.Execute(id));
-		}
-
+		// move: the pointer moves; press/release run the pointer-down/up entries of the EventTrigger at PATH.
 		static void Move(string x, string seconds)
 		{
 			var from = (Vector2)Input.mousePosition;
@@ -197,8 +195,8 @@ namespace UnityEngine
 			}
 		}
 
-		// show: each visible panel (a UIComponent whose Alpha is above 0) and each visible text (active,
-		// no CanvasGroup at alpha 0 and no zero scale on it or above it).
+		// show: each visible panel (a UIComponent whose Alpha is above 0) and each visible text (active
+		// and on the screen).
 		static void Show()
 		{
 			foreach (var r in Engine.Roots().ToArray()) Show(r);
@@ -210,16 +208,19 @@ namespace UnityEngine
 			{
 				if (IsPanel(c.GetType()) && c.GetType().GetProperty("Alpha")?.GetValue(c) is float a && a > 0)
 					Print("[panel] " + Engine.PathOf(g));
-				if (c is TextMeshProUGUI t && !string.IsNullOrEmpty(t.text) && t.enabled && !Faded(g))
+				if (c is TextMeshProUGUI t && !string.IsNullOrEmpty(t.text) && t.enabled && !OffScreen(g))
 					Print(Engine.PathOf(g) + ": " + t.text.Replace("\r", "").Replace("\n", "\\n"));
 			}
 			foreach (var child in g.transform.children.ToArray()) Show(child.go);
 		}
 		static bool IsPanel(Type t) { for (; t != null; t = t.BaseType) if (t.Name == "UIComponent") return true; return false; }
-		static bool Faded(GameObject g)
+		// Off the screen: it or an object above it is scaled to zero on x or y, sits under an enabled
+		// CanvasGroup at alpha 0, or lies a screen width (x) or height (y) or more from its parent.
+		static bool OffScreen(GameObject g)
 		{
 			for (var t = g.transform; !(t is null); t = t.parentT)
-				if (t.go.Existing(typeof(CanvasGroup)) is CanvasGroup cg && cg.alpha <= 0 || t.localScale.x == 0 || t.localScale.y == 0) return true;
+				if (t.go.Existing(typeof(CanvasGroup)) is CanvasGroup cg && cg.enabled && cg.alpha <= 0 || t.localScale.x == 0 || t.localScale.y == 0
+					|| Math.Abs(t.localPosition.x) >= Screen.width || Math.Abs(t.localPosition.y) >= Screen.height) return true;
 			return false;
 		}
 	}
