@@ -67,7 +67,7 @@ public class CoinUI : UIComponent {
 
         // Counts one per 0.02 s frame, so adding 100 coins takes about 2 s; zero or negative
         // amounts skip straight to hiding the label.
-        for(int i = temp; i < targetValue; i++) {
+        for(int i = temp + 1; i <= targetValue; i++) {
             currentCoin.text = i.ToString();
             yield return new WaitForSeconds(0.02f);
         }

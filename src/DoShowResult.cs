@@ -206,8 +206,8 @@ public class DoShowResult : Command
         // Short pause so the result screen settles before any popup or ad appears.
         yield return new WaitForSeconds(0.3f);
 
-        // With no connection nothing below runs and adsCount is not reset, so it keeps growing
-        // past 3.
+        // With no connection nothing below runs and adsCount is not reset; it may pass 3, and the
+        // next result online shows the interstitial and resets it.
         if (gameController.IsInternetAvailable)
         {
             if (dataManager.playerData.adsCount == 1 && !dataManager.playerData.noads)
@@ -228,7 +228,7 @@ public class DoShowResult : Command
                 ui.watchAdUI.Show(dataManager.configurationData.rewardAdCoin);
             }
 
-            if (dataManager.playerData.adsCount == 3)
+            if (dataManager.playerData.adsCount >= 3)
             {
                 if (!dataManager.playerData.noads)
                 {

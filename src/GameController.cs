@@ -85,10 +85,10 @@ public class GameController : MonoBehaviour
             elapsedRotationAfterFit = 0.0f;
             // Kills the running tween on the same target so a fast sequence of combos does not
             // stack competing tweens.
-            DOTween.Kill(backGround.fallSpeed, false);
+            DOTween.Kill(backGround, false);
             // Background drifts upward faster with each fit level; level 3 tweens fallSpeed to
             // -0.3 over 0.5 seconds.
-            DOTween.To(() => backGround.fallSpeed, x => backGround.fallSpeed = x, FitLevel * -0.1f, 0.5f).SetEase(Ease.Linear);
+            DOTween.To(() => backGround.fallSpeed, x => backGround.fallSpeed = x, FitLevel * -0.1f, 0.5f).SetEase(Ease.Linear).SetTarget(backGround);
             // Blower particles start only past a combo of 7; at FitLevel 10 that gives gravity
             // -0.5 and 80 particles.
             if(fitCombo > 7)
@@ -234,11 +234,11 @@ public class GameController : MonoBehaviour
         {
             CommandManager.DispatchEvent(new GamePlayEvent("OnBackKeyClicked"));
         }
-        if (Input.GetKeyDown(KeyCode.C))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.C))
         {
             CommandManager.DispatchEvent(new GamePlayEvent("OnCoinReceived", 10000));
         }
-        if (Input.GetKeyDown(KeyCode.R))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.R))
         {
             CommandManager.DispatchEvent(new GamePlayEvent("OnSettingResetClicked"));
         }

@@ -5,6 +5,7 @@ using DraronexFramework.Utils;
 public class MovingParticleGenerator : MonoBehaviour
 {
     public ParticleSystem ps;
+    int moves;
 
 
     void Start()
@@ -14,8 +15,9 @@ public class MovingParticleGenerator : MonoBehaviour
 
     public void Move()
     {
+        moves++;
         ps.EnableEmission(true);
-        // Emission lasts 0.5 seconds per move, and each call schedules its own switch-off.
-        DelayedCaller.DelayedCall(0.5f, (Action)(() => this.ps.EnableEmission(false)), false, false);
+        // Emission lasts 0.5 seconds per move; only the last move's switch-off turns it off.
+        DelayedCaller.DelayedCall(0.5f, (Action)(() => { if (--moves == 0) this.ps.EnableEmission(false); }), false, false);
     }
 }

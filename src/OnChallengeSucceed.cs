@@ -87,8 +87,9 @@ public class OnChallengeSucceed : DraronexFramework.MVC.Command
         ui.playUI.SetScore((int)gameController.CurrentScore);
 
         soundEffector.PlaySound("Fit");
-        // The melody starts 0.11 s after the fit sound. Reaching exactly the challenge score plays
-        // the completion melody instead.
+        // The melody starts 0.11 s after the fit sound, for the combo as it is now. Reaching exactly
+        // the challenge score plays the completion melody instead.
+        int fitCombo = gameController.FitCombo;
         DraronexFramework.Utils.DelayedCaller.DelayedCall(0.11f, () =>
         {
             if ((int)gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
@@ -97,7 +98,7 @@ public class OnChallengeSucceed : DraronexFramework.MVC.Command
             }
             else
             {
-                soundEffector.PlayMelody(gameController.FitCombo);
+                soundEffector.PlayMelody(fitCombo);
             }
         });
 
@@ -187,8 +188,7 @@ public class OnChallengeSucceed : DraronexFramework.MVC.Command
         effect.transform.parent = target.transform;
         effect.transform.localScale = Vector3.one;
 
-        // The combo is reset after the melody was chosen from it; the delayed call reads it only
-        // later, so it may see this reset value.
+        // The combo is reset after the melody was chosen from it.
         gameController.FitCombo = 0;
 
         blockHolder.CreateNextBlock(gameController.CurrentTheme);

@@ -67,9 +67,11 @@ public class JobTestsB
 	{
 		string save = Play.Seed(p => { p.tutorialPlayed = true; p.coin = 5; });
 		string output = Play.Steps("Fit", save, AtHome(
-			"key C", "wait 1", "show", "click UI/confirmPopupUI/ConfirmButton/button", "wait 3", "show"));
+			"key C", "wait 1", "show", "click UI/confirmPopupUI/ConfirmButton/button", "wait 3", "show",
+			(Action)(() => Object.FindObjectOfType<CoinUI>().AddCoinImmediately(3)), "wait 1", "show"));
 		Assert.Contains("UI/confirmPopupUI/Text: You received 10000 coins!", output);
 		Assert.Contains("UI/coinUI/currentCoin: 10005", output);
+		Assert.Contains("UI/coinUI/currentCoin: 10008", output);
 		Assert.Equal(10005, (int)Play.Player(save).coin);
 	}
 
@@ -132,6 +134,20 @@ public class JobTestsB
 		Assert.False(player.tutorialPlayed);
 		Assert.Equal(new[] { "Planet" }, player.availableThemes);
 		Assert.Contains("UI/coinUI/currentCoin: 0", output);
+
+		// A shipped build ignores both keys.
+		save = Play.Seed(p => { p.tutorialPlayed = true; p.coin = 500; });
+		Environment.SetEnvironmentVariable("DEVELOPMENT_BUILD", "0");
+		try
+		{
+			output = Play.Steps("Fit", save, AtHome("key R", "key C", "wait 1", "show"));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("DEVELOPMENT_BUILD", null);
+		}
+		Assert.Equal(500, (int)Play.Player(save).coin);
+		Assert.DoesNotContain("You received", output);
 	}
 
 	// Job 19: the stand-in server refuses the receipt (4000); with it down the check reports the

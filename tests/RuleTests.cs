@@ -211,6 +211,16 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void AnOfflineThirdResultLeavesTheInterstitialToTheNextOnlineOne()
+	{
+		string save = Play.Seed(p => p.tutorialPlayed = true);
+		string output = Run(save, Start, Do(() => data.playerData.adsCount = 2), "offline", End, "wait 1",
+			"online", Restart, End, "wait 1");
+		Assert.Equal(0, data.playerData.adsCount);
+		Assert.Equal(1, output.Split("[ads] interstitial shown").Length - 1);
+	}
+
+	[Fact]
 	public void BackKeyClosesTheTopmostFirst()
 	{
 		string save = Play.Seed(p => p.tutorialPlayed = true);

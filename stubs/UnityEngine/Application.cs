@@ -75,6 +75,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
+		// The player runs as a development build, as Unity's editor does, unless DEVELOPMENT_BUILD is 0.
+		public static bool isDebugBuild => Environment.GetEnvironmentVariable("DEVELOPMENT_BUILD") != "0";
 		public static void Log(object message) => Emit(message, LogType.Log);
 		public static void LogWarning(object message) => Emit(message, LogType.Warning);
 		public static void LogError(object message) => Emit(message, LogType.Error);
