@@ -166,19 +166,19 @@ public class HomeUI : UIComponent
 
         // The same pointer-down and pointer-up entries are added to both arrows so swipe tracking
         // also starts and ends when an arrow is pressed.
-        EventTrigger.Entry entry = new EventTrigger.Entry();
-        entry.eventID = EventTriggerType.PointerDown;
-        entry.callback.AddListener(swipeController.OnMouseDowned);
+        EventTrigger.Entry pointerDownEntry = new EventTrigger.Entry();
+        pointerDownEntry.eventID = EventTriggerType.PointerDown;
+        pointerDownEntry.callback.AddListener(swipeController.OnMouseDowned);
 
-        EventTrigger.Entry entry2 = new EventTrigger.Entry();
-        entry2.eventID = EventTriggerType.PointerUp;
-        entry2.callback.AddListener(swipeController.OnMouseUped);
+        EventTrigger.Entry pointerUpEntry = new EventTrigger.Entry();
+        pointerUpEntry.eventID = EventTriggerType.PointerUp;
+        pointerUpEntry.callback.AddListener(swipeController.OnMouseUped);
 
-        leftArrow.GetComponent<EventTrigger>().triggers.Add(entry);
-        rightArrow.GetComponent<EventTrigger>().triggers.Add(entry);
+        leftArrow.GetComponent<EventTrigger>().triggers.Add(pointerDownEntry);
+        rightArrow.GetComponent<EventTrigger>().triggers.Add(pointerDownEntry);
 
-        leftArrow.GetComponent<EventTrigger>().triggers.Add(entry2);
-        rightArrow.GetComponent<EventTrigger>().triggers.Add(entry2);
+        leftArrow.GetComponent<EventTrigger>().triggers.Add(pointerUpEntry);
+        rightArrow.GetComponent<EventTrigger>().triggers.Add(pointerUpEntry);
 
         HideAll();
     }

@@ -62,8 +62,8 @@ public class OnInsertSucceed : Command
             Block nextBlock = blockHolder.NextBlock;
             // Settle time grows with the gap between the blocks. For example, a distance of 5
             // gives 5 / 25 + 0.06 = 0.26 s.
-            float num = blockHolder.DistanceBetweenBlocks / 25f + 0.06f;
-            float num2 = 0.4f;
+            float insertionTime = blockHolder.DistanceBetweenBlocks / 25f + 0.06f;
+            float fittingTime = 0.4f;
             // The height is read before the block is reparented. It is the base for the holder's
             // next target height.
             float y = block.transform.localPosition.y;
@@ -79,58 +79,54 @@ public class OnInsertSucceed : Command
             nextBlock.transform.DOKill();
             block.transform.DOKill();
             creatureHolder.transform.DOKill();
-            block.transform.DOLocalRotate(nextBlock.GetNearestFittingAngle(block), num).SetEase(Ease.Linear);
-            block.transform.DOLocalMoveY(0f, num).SetEase(Ease.InSine);
+            block.transform.DOLocalRotate(nextBlock.GetNearestFittingAngle(block), insertionTime).SetEase(Ease.Linear);
+            block.transform.DOLocalMoveY(0f, insertionTime).SetEase(Ease.InSine);
             // The extra 0.01 s lets both settle tweens finish before the rotation is zeroed to
             // snap exactly into place.
-            yield return new WaitForSeconds(num + 0.01f);
+            yield return new WaitForSeconds(insertionTime + 0.01f);
             creatureHolder.transform.parent = null;
             block.transform.localEulerAngles = Vector3.zero;
             gameController.FitCombo++;
-            GameController obj = gameController;
-            obj.CumulativeFit = obj.CumulativeFit + 1;
+            gameController.CumulativeFit++;
             // Every slowerSpeedAtEvery cumulative fits, the speed step is raised and the combo
             // restarts at 1. A zero setting would throw here.
-            if ((int)gameController.CumulativeFit % dataManager.gamePlayData.slowerSpeedAtEvery == 0)
+            if (gameController.CumulativeFit % dataManager.gamePlayData.slowerSpeedAtEvery == 0)
             {
-                gameController.ChangeSpeed((int)gameController.CumulativeFit / dataManager.gamePlayData.slowerSpeedAtEvery);
+                gameController.ChangeSpeed(gameController.CumulativeFit / dataManager.gamePlayData.slowerSpeedAtEvery);
                 gameController.FitCombo = 1;
             }
             // The skin switches four points before the theme event, so the upcoming blocks already
             // use the new skin when the theme change fires.
-            if (((int)gameController.CurrentScore + 4) % dataManager.gamePlayData.changeThemeAtEvery == 0)
+            if ((gameController.CurrentScore + 4) % dataManager.gamePlayData.changeThemeAtEvery == 0)
             {
                 gameController.CurrentTheme.NextBlockSkin();
             }
             // The score has not been incremented yet, so this fires when the score before this fit
             // is a multiple of changeThemeAtEvery.
-            if ((int)gameController.CurrentScore % dataManager.gamePlayData.changeThemeAtEvery == 0)
+            if (gameController.CurrentScore % dataManager.gamePlayData.changeThemeAtEvery == 0)
             {
                 CommandManager.DispatchEvent(new GamePlayEvent("OnThemeChanged", gameController.CurrentTheme));
             }
-            GameController obj2 = gameController;
-            obj2.CurrentScore = obj2.CurrentScore + 1;
-            ui.playUI.SetScore((int)gameController.CurrentScore);
+            gameController.CurrentScore++;
+            ui.playUI.SetScore(gameController.CurrentScore);
             // The score here already includes this fit. Players with noads get double coins, and
             // the shown total is the saved coins plus the coins earned this run.
-            if ((int)gameController.CurrentScore % dataManager.gamePlayData.giveCoinEvery == 0 && dataManager.gamePlayData.giveCoinEnabled)
+            if (gameController.CurrentScore % dataManager.gamePlayData.giveCoinEvery == 0 && dataManager.gamePlayData.giveCoinEnabled)
             {
-                GameController obj3 = gameController;
-                obj3.EarnedCoin = obj3.EarnedCoin + dataManager.gamePlayData.coinAmount * ((!dataManager.playerData.noads) ? 1 : 2);
-                ui.coinUI.SetCoin((int)dataManager.playerData.coin + (int)gameController.EarnedCoin);
+                gameController.EarnedCoin += dataManager.gamePlayData.coinAmount * (dataManager.playerData.noads ? 2 : 1);
+                ui.coinUI.SetCoin(dataManager.playerData.coin + gameController.EarnedCoin);
             }
             // The combo bonus is paid at combos 8, 15, 22 and so on: more than 5 and one past a
             // multiple of 7.
             if (gameController.FitCombo > 5 && (gameController.FitCombo - 1) % 7 == 0 && dataManager.gamePlayData.giveCoinEnabled)
             {
-                GameController obj4 = gameController;
-                obj4.EarnedCoin = obj4.EarnedCoin + dataManager.gamePlayData.bonusCoinAmount * ((!dataManager.playerData.noads) ? 1 : 2);
-                ui.coinUI.SetCoin((int)dataManager.playerData.coin + (int)gameController.EarnedCoin);
+                gameController.EarnedCoin += dataManager.gamePlayData.bonusCoinAmount * (dataManager.playerData.noads ? 2 : 1);
+                ui.coinUI.SetCoin(dataManager.playerData.coin + gameController.EarnedCoin);
                 soundEffector.PlaySound("Coins", 1f, 1f);
                 // The coin effect is created once and reused on later fits.
                 if (coinEffect == null)
                 {
-                    coinEffect = Object.Instantiate(coinEffectPrefab).GetComponent<ParticleEffector>();
+                    coinEffect = Instantiate(coinEffectPrefab).GetComponent<ParticleEffector>();
                 }
                 coinEffect.transform.position = nextBlock.transform.position + new Vector3(0f, 1f, 0f);
                 coinEffect.Burst(15);
@@ -145,7 +141,7 @@ public class OnInsertSucceed : Command
             {
                 if (fittingEffect == null)
                 {
-                    fittingEffect = Object.Instantiate(fittingEffectPrefab).GetComponent<ParticleEffector>();
+                    fittingEffect = Instantiate(fittingEffectPrefab).GetComponent<ParticleEffector>();
                 }
                 fittingEffect.transform.position = nextBlock.transform.position + new Vector3(0f, 1f, 0f);
                 fittingEffect.Burst(gameController.FitParticleAmount);
@@ -167,11 +163,11 @@ public class OnInsertSucceed : Command
             {
                 if (gameController.FitLevel > 8)
                 {
-                    fittingLine.DoAlpha((float)(gameController.FitLevel - 8) / 5f, 0.25f).From().SetEase(Ease.InSine);
+                    fittingLine.DoAlpha((gameController.FitLevel - 8) / 5f, 0.25f).From().SetEase(Ease.InSine);
                 }
                 fittingLine2.transform.localScale = fittingLine.transform.localScale;
-                fittingLine2.alpha = ((gameController.FitLevel >= 5) ? 0.6f : 0f);
-                fittingLine2.transform.DOScale(1f + (float)gameController.FitLevel / 8f, 0.7f).SetEase(Ease.OutCubic);
+                fittingLine2.alpha = (gameController.FitLevel >= 5 ? 0.6f : 0f);
+                fittingLine2.transform.DOScale(1f + gameController.FitLevel / 8f, 0.7f).SetEase(Ease.OutCubic);
                 fittingLine2.DoAlpha(0f, 0.6f).SetEase(Ease.OutSine);
             }
             // Only one block past the display limit is removed per fit.
@@ -179,8 +175,8 @@ public class OnInsertSucceed : Command
             {
                 blockHolder.CurrentBlock.GetLastBlock().Destroy();
             }
-            blockHolder.MoveToNext(num2, y + dataManager.gamePlayData.AddHeightWhenSucceed + gameController.CalculatedFallingSpeed * dataManager.gamePlayData.additionalHeightRatioWhenSucceed);
-            sceneParticleGenerator.Scroll(num2);
+            blockHolder.MoveToNext(fittingTime, y + dataManager.gamePlayData.AddHeightWhenSucceed + gameController.CalculatedFallingSpeed * dataManager.gamePlayData.additionalHeightRatioWhenSucceed);
+            sceneParticleGenerator.Scroll(fittingTime);
             // The background zooms 2% per fit, capped at 1.6.
             float target = background.Scale * 1.02f;
             if (target > 1.6f)
@@ -190,17 +186,17 @@ public class OnInsertSucceed : Command
             DOTween.To(() => background.Scale, delegate (float x)
             {
                 background.Scale = x;
-            }, target, num2).SetEase(Ease.InOutSine);
+            }, target, fittingTime).SetEase(Ease.InOutSine);
             DOTween.To(() => background.Y, delegate (float x)
             {
                 background.Y = x;
-            }, background.Y - 0.2f, num2).SetEase(Ease.InOutSine);
+            }, background.Y - 0.2f, fittingTime).SetEase(Ease.InOutSine);
             backGround.NextColor();
             // The counter bounds the loop in case DestroyStaticCreature fails to lower the count.
-            int num3 = 0;
+            int loopCount = 0;
             while (creatureManager.CreatureCount > dataManager.CurrentQualityData.maximumDisplayingCreatureAmount)
             {
-                if (num3++ > 1000)
+                if (loopCount++ > 1000)
                 {
                     Debug.LogError("Infinite loop detected.");
                     break;
@@ -220,30 +216,30 @@ public class OnInsertSucceed : Command
             creature.transform.position = new Vector3(nextBlock.creature.transform.position.x, nextBlock.transform.position.y, nextBlock.creature.transform.position.z);
             creature.MakeHappy();
             creatureHolder.AddCreature(creature);
-            GameObject gameObject = Object.Instantiate(swapEffectPrefab);
-            gameObject.transform.position = creature.transform.position;
-            gameObject.transform.parent = creature.transform;
-            gameObject.transform.localScale = Vector3.one;
+            GameObject effect = Instantiate(swapEffectPrefab);
+            effect.transform.position = creature.transform.position;
+            effect.transform.parent = creature.transform;
+            effect.transform.localScale = Vector3.one;
             // The creature scale shrinks every fit, so the creature and holder scales are both
             // multiplied by reduceCreatureScale.
             DOTween.To(() => Creature.Scale, delegate (float x)
             {
                 Creature.Scale = x;
             }, Creature.Scale * dataManager.blockFormatData.reduceCreatureScale, 0.4f).SetEase(Ease.InOutSine);
-            creatureHolder.transform.DOScale(Creature.Scale * dataManager.blockFormatData.reduceCreatureScale, num2).SetEase(Ease.InOutSine);
+            creatureHolder.transform.DOScale(Creature.Scale * dataManager.blockFormatData.reduceCreatureScale, fittingTime).SetEase(Ease.InOutSine);
             gameController.FallingSpeed += dataManager.gamePlayData.additionalFallingSpeed;
             gameController.RotationSpeed += dataManager.gamePlayData.additionalRotationSpeed;
             // The tutorial ends after the score passes 3. The flag is saved so it ends only once.
-            if (!dataManager.playerData.tutorialPlayed && (int)gameController.CurrentScore > 3)
+            if (!dataManager.playerData.tutorialPlayed && gameController.CurrentScore > 3)
             {
                 ui.tutorialUI.Hide();
                 ui.coinUI.Show();
                 ui.playUI.Show();
-                ui.playUI.SetScore((int)gameController.CurrentScore);
+                ui.playUI.SetScore(gameController.CurrentScore);
                 dataManager.playerData.tutorialPlayed = true;
                 dataManager.SaveData();
             }
-            yield return new WaitForSeconds(num2 * 0.66f);
+            yield return new WaitForSeconds(fittingTime * 0.66f);
             gameController.CurrentPhase = GamePhase.Moving;
             yield return new WaitForSeconds(0.05f);
             blockHolder.CreateNextBlock(gameController.CurrentTheme);

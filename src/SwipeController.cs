@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using GameAnalyticsSDK;
@@ -32,14 +31,14 @@ public class SwipeController : MonoBehaviour
 
 	private void Start()
 	{
-		EventTrigger.Entry entry = new EventTrigger.Entry();
-		entry.eventID = EventTriggerType.PointerDown;
-		entry.callback.AddListener(new UnityAction<BaseEventData>(OnMouseDowned));
-		eventTrigger.triggers.Add(entry);
-		EventTrigger.Entry entry2 = new EventTrigger.Entry();
-		entry2.eventID = EventTriggerType.PointerUp;
-		entry2.callback.AddListener(new UnityAction<BaseEventData>(OnMouseUped));
-		eventTrigger.triggers.Add(entry2);
+		EventTrigger.Entry pointerDownEntry = new EventTrigger.Entry();
+		pointerDownEntry.eventID = EventTriggerType.PointerDown;
+		pointerDownEntry.callback.AddListener(OnMouseDowned);
+		eventTrigger.triggers.Add(pointerDownEntry);
+		EventTrigger.Entry pointerUpEntry = new EventTrigger.Entry();
+		pointerUpEntry.eventID = EventTriggerType.PointerUp;
+		pointerUpEntry.callback.AddListener(OnMouseUped);
+		eventTrigger.triggers.Add(pointerUpEntry);
 	}
 
 	private void Update()
@@ -48,33 +47,31 @@ public class SwipeController : MonoBehaviour
 		{
 			return;
 		}
-		float num;
-		Vector3 vector = Input.mousePosition;
-		num = vector.x / (float)Screen.width;
+		float mouseX = Input.mousePosition.x / Screen.width;
 		// Rightmost allowed position: each item is 2.5 units apart, so with 4 items the holder may
 		// go down to -7.5.
-		float num2 = (float)-(defaultBlockHolder.Length - 1) * 2.5f;
+		float minimumX = -(defaultBlockHolder.Length - 1) * DefaultBlockHolder.GAP;
 		// Resting position of the current item, e.g. index 2 gives -5.
-		float num3 = (float)((float)defaultBlockHolder.CurrentIndex * -2.5f);
+		float currentItemX = defaultBlockHolder.CurrentIndex * -DefaultBlockHolder.GAP;
 		if (isDowned)
 		{
 			// Horizontal mouse movement is a fraction of screen width, so a full-width drag moves
 			// the holder 5 units, two items.
-			float num4 = (num - downedMouseX) * 5f;
-			float num5 = downedBlockHolderX + num4;
+			float dragX = (mouseX - downedMouseX) * 5f;
+			float holderX = downedBlockHolderX + dragX;
 			// Past the left edge the drag moves at a quarter of the finger's pace, which gives a
 			// rubber-band feel.
-			if (num5 > 0f)
+			if (holderX > 0f)
 			{
-				num5 /= 4f;
+				holderX /= NO_MORE_DRAG_ELASTIC;
 			}
-			if (num5 < num2)
+			if (holderX < minimumX)
 			{
-				num5 = (num5 - num2) / 4f + num2;
+				holderX = (holderX - minimumX) / NO_MORE_DRAG_ELASTIC + minimumX;
 			}
-			defaultBlockHolder.X = num5;
+			defaultBlockHolder.X = holderX;
 			// Smoothed per-frame velocity, reused as momentum once the pointer is released.
-			acceleration = Mathf.Lerp(acceleration, (num - lastMouseX) * 5f, 0.7f);
+			acceleration = Mathf.Lerp(acceleration, (mouseX - lastMouseX) * 5f, 0.7f);
 			// The analytics event is sent once per player, since the saved flag is set before it
 			// is sent.
 			if (Mathf.Abs(acceleration) > 0.1f && !dataManager.playerData.everSwipedAtHome)
@@ -86,16 +83,16 @@ public class SwipeController : MonoBehaviour
 		else
 		{
 			defaultBlockHolder.X += acceleration;
-			acceleration *= 0.95f;
+			acceleration *= DRAGGIN_RATIO;
 			// Overshooting either edge halves the overshoot each frame and stops the momentum.
 			if (defaultBlockHolder.X > 0f)
 			{
 				defaultBlockHolder.X = defaultBlockHolder.X * 0.5f;
 				acceleration = 0f;
 			}
-			if (defaultBlockHolder.X < num2)
+			if (defaultBlockHolder.X < minimumX)
 			{
-				defaultBlockHolder.X -= (defaultBlockHolder.X - num2) * 0.5f;
+				defaultBlockHolder.X -= (defaultBlockHolder.X - minimumX) * 0.5f;
 				acceleration = 0f;
 			}
 			// Snapping waits until momentum fades and no MoveTo tween is running, so it does not
@@ -104,12 +101,12 @@ public class SwipeController : MonoBehaviour
 			{
 				acceleration = 0f;
 				KillTweener();
-				defaultBlockHolder.X = Mathf.Lerp(defaultBlockHolder.X, num3, 0.2f);
+				defaultBlockHolder.X = Mathf.Lerp(defaultBlockHolder.X, currentItemX, 0.2f);
 			}
 		}
 		// Stored every frame, also while not pressed, so the first drag frame measures from a
 		// fresh position.
-		lastMouseX = num;
+		lastMouseX = mouseX;
 	}
 
 	public void OnMouseDowned(BaseEventData eventData)
@@ -118,7 +115,7 @@ public class SwipeController : MonoBehaviour
 		{
 			KillTweener();
 			isDowned = true;
-			downedMouseX = Input.mousePosition.x / (float)Screen.width;
+			downedMouseX = Input.mousePosition.x / Screen.width;
 			// Reads the transform directly; this assumes X maps to localPosition.x.
 			downedBlockHolderX = defaultBlockHolder.transform.localPosition.x;
 		}
@@ -137,13 +134,13 @@ public class SwipeController : MonoBehaviour
 		acceleration *= 1.5f;
 		if (Mathf.Abs(acceleration) < 0.1f)
 		{
-			float num = (float)((float)defaultBlockHolder.CurrentIndex * -2.5f);
+			float currentItemX = defaultBlockHolder.CurrentIndex * -DefaultBlockHolder.GAP;
 			acceleration = 0f;
 			KillTweener();
 			tweener = DOTween.To(() => defaultBlockHolder.X, delegate(float x)
 			{
 				defaultBlockHolder.X = x;
-			}, num, 0.2f).SetEase(Ease.InOutSine);
+			}, currentItemX, 0.2f).SetEase(Ease.InOutSine);
 		}
 	}
 
@@ -161,7 +158,7 @@ public class SwipeController : MonoBehaviour
 			tweener = DOTween.To(() => defaultBlockHolder.X, delegate(float x)
 			{
 				defaultBlockHolder.X = x;
-			},  (float)(-index * 2.5f), 0.15f).SetEase(Ease.InOutSine).OnComplete(delegate
+			}, -index * DefaultBlockHolder.GAP, 0.15f).SetEase(Ease.InOutSine).OnComplete(delegate
 			{
 				isMoving = false;
 			});
