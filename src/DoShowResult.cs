@@ -56,10 +56,10 @@ public class DoShowResult : Command
             case GamePlayData.GamePlayMode.Challenge:
                 // Success only on an exact match; a truncated score above or below the challenge
                 // score counts as failure.
-                if ((int)gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
+                if (gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
                 {
-                    GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, dataManager.gamePlayData.gamePlayMode.ToString(), (int)gameController.CurrentScore);
-                    ui.resultUI.ShowChallengeSucceed((int)gameController.CurrentScore);
+                    GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, dataManager.gamePlayData.gamePlayMode.ToString(), gameController.CurrentScore);
+                    ui.resultUI.ShowChallengeSucceed(gameController.CurrentScore);
 
                     foreach (Creature c in creatures)
                     {
@@ -77,8 +77,8 @@ public class DoShowResult : Command
                 }
                 else
                 {
-                    GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, dataManager.gamePlayData.gamePlayMode.ToString(), (int)gameController.CurrentScore);
-                    ui.resultUI.ShowChallengeFailed((int)gameController.CurrentScore);
+                    GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, dataManager.gamePlayData.gamePlayMode.ToString(), gameController.CurrentScore);
+                    ui.resultUI.ShowChallengeFailed(gameController.CurrentScore);
 
 
                     foreach (Creature c in creatures)
@@ -93,12 +93,12 @@ public class DoShowResult : Command
             case GamePlayData.GamePlayMode.Normal:
                 // Buckets the score up to the next multiple of ten, e.g. 23 gives "ScoreGroup:30"
                 // and 30 stays 30; 0 gives "ScoreGroup:0".
-                GameAnalytics.NewDesignEvent("ScoreGroup:" + (System.Math.Ceiling((int)gameController.CurrentScore / 10f) * 10));
-                GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, dataManager.gamePlayData.gamePlayMode.ToString(), (int)gameController.CurrentScore);
+                GameAnalytics.NewDesignEvent("ScoreGroup:" + (System.Math.Ceiling(gameController.CurrentScore / 10f) * 10));
+                GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, dataManager.gamePlayData.gamePlayMode.ToString(), gameController.CurrentScore);
 
                 // Receives the best score before it is updated below, so the screen can compare
                 // old best and new score.
-                ui.resultUI.ShowNormalSucceed((int)dataManager.playerData.bestScore, (int)gameController.CurrentScore);
+                ui.resultUI.ShowNormalSucceed(dataManager.playerData.bestScore, gameController.CurrentScore);
 
                 ui.coinUI.ShowResultCoin(gameController.EarnedCoin);
 
@@ -120,7 +120,7 @@ public class DoShowResult : Command
 
         // Runs for every mode, so a challenge run can also raise the best score; equal scores
         // count as no new best.
-        if ((int)dataManager.playerData.bestScore < (int)gameController.CurrentScore)
+        if (dataManager.playerData.bestScore < gameController.CurrentScore)
         {
             dataManager.playerData.bestScore = gameController.CurrentScore;
 
@@ -235,7 +235,6 @@ public class DoShowResult : Command
                     GameController.Instance.Pause();
 
                     GameAnalytics.NewDesignEvent("Ads:ForceAds");
-                    adsManager.OnAdsSucceed = delegate () { adsManager.ShowBanner(); GameController.Instance.Resume(); };
                     adsManager.OnAdsSucceed = delegate () { adsManager.ShowBanner(); GameController.Instance.Resume(); };
 
                     adsManager.HideBanner();

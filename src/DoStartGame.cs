@@ -49,7 +49,7 @@ public class DoStartGame : Command
     {
         // Logged before Reset below, so the score comes from the controller as it stands before
         // StartGame.
-        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start, dataManager.gamePlayData.gamePlayMode.ToString(), (int)gameController.CurrentScore);
+        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start, dataManager.gamePlayData.gamePlayMode.ToString(), gameController.CurrentScore);
         GameAnalytics.NewDesignEvent("ThemePlay:" + gameController.CurrentTheme.ID);
 
         DelayedCaller.KillEvery();

@@ -84,7 +84,7 @@ public class OnChallengeSucceed : DraronexFramework.MVC.Command
         newBlock.transform.localEulerAngles = Vector3.zero;
 
         gameController.CurrentScore++;
-        ui.playUI.SetScore((int)gameController.CurrentScore);
+        ui.playUI.SetScore(gameController.CurrentScore);
 
         soundEffector.PlaySound("Fit");
         // The melody starts 0.11 s after the fit sound, for the combo as it is now. Reaching exactly
@@ -92,7 +92,7 @@ public class OnChallengeSucceed : DraronexFramework.MVC.Command
         int fitCombo = gameController.FitCombo;
         DraronexFramework.Utils.DelayedCaller.DelayedCall(0.11f, () =>
         {
-            if ((int)gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
+            if (gameController.CurrentScore == dataManager.gamePlayData.challengeScore)
             {
                 soundEffector.PlayCompleteMelody();
             }

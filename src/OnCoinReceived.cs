@@ -31,8 +31,7 @@ public class OnCoinReceived : Command
                 // The display starts from the saved coins and animates the gain. The saved value
                 // is updated after that, so the gain is not counted twice.
                 ui.coinUI.AddCoin(eventObject.num);
-                PlayerData playerData = dataManager.playerData;
-                playerData.coin = (int)playerData.coin + eventObject.num;
+                dataManager.playerData.coin += eventObject.num;
                 dataManager.SaveData();
                 DelayedCaller.DelayedCall(0.3f, ui.DisBlock);
             };

@@ -15,14 +15,14 @@ public class OnHomeUnlockClicked : Command
     {
         ThemeData themeData = gameController.CurrentTheme;
 
-        if ((int)dataManager.playerData.coin < themeData.price)
+        if (dataManager.playerData.coin < themeData.price)
         {
             ui.coinUI.Beep();
             return;
         }
 
         // OnThemePurchased saves the spent coins with the theme.
-        dataManager.playerData.coin = (int)dataManager.playerData.coin - themeData.price;
+        dataManager.playerData.coin -= themeData.price;
         ui.coinUI.ConsumeCoin(themeData.price);
 
         // The unlock starts once the button's 0.2 s press has played, so its shrink is not undone.

@@ -90,10 +90,10 @@ public class OnInsertFailed : Command
             if (!gameController.IsInternetAvailable) showSaveLife = false;
             if (!dataManager.gamePlayData.saveLifeEnabled) showSaveLife = false;
             if (gameController.SaveLifeUsed) showSaveLife = false;
-            if ((int)gameController.CurrentScore < dataManager.gamePlayData.minimumScoreForSaveLife) showSaveLife = false;
+            if (gameController.CurrentScore < dataManager.gamePlayData.minimumScoreForSaveLife) showSaveLife = false;
             // The ratio is taken with float division, so a bestScore of zero gives Infinity or NaN
             // instead of throwing; NaN fails the comparison and leaves the offer standing.
-            if ((float)(int)gameController.CurrentScore / (int)dataManager.playerData.bestScore < dataManager.gamePlayData.minimumBestScoreRatioForSaveLife) showSaveLife = false;
+            if ((float)gameController.CurrentScore / dataManager.playerData.bestScore < dataManager.gamePlayData.minimumBestScoreRatioForSaveLife) showSaveLife = false;
 
             if (showSaveLife) CommandManager.DispatchEvent(new GamePlayEvent("DoShowSaveLife"));
             else CommandManager.DispatchEvent(new GamePlayEvent("DoShowResult"));

@@ -82,8 +82,7 @@ public class OnPlayerDataLoaded : Command
         // Sound off pauses the whole AudioListener rather than muting individual sources.
         AudioListener.pause = !dataManager.playerData.sound;
 
-        // The coin value is cast to int for display.
-        ui.coinUI.SetCoin((int)dataManager.playerData.coin);
+        ui.coinUI.SetCoin(dataManager.playerData.coin);
 
         ui.ResetText();
     }

@@ -29,7 +29,7 @@ public class OnTapped : Command
         if (blockHolder.NextBlock.CheckFitting(blockHolder.CurrentBlock, dataManager.gamePlayData.fitThreshold))
         {
             // OnChallengeSucceed counts this fit itself, so the score reaches the target with it.
-            if (dataManager.gamePlayData.gamePlayMode == GamePlayData.GamePlayMode.Challenge && (int)gameController.CurrentScore + 1 == dataManager.gamePlayData.challengeScore)
+            if (dataManager.gamePlayData.gamePlayMode == GamePlayData.GamePlayMode.Challenge && gameController.CurrentScore + 1 == dataManager.gamePlayData.challengeScore)
             {
                 CommandManager.DispatchEvent(new GamePlayEvent("OnChallengeSucceed"));
             }
