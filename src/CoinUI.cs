@@ -63,11 +63,9 @@ public class CoinUI : UIComponent {
     }
 
     IEnumerator AnimateCurrentCoin(int targetValue) {
-        int temp = CurrentCoinInt;
-
         // Counts one per 0.02 s frame, so adding 100 coins takes about 2 s; zero or negative
         // amounts skip straight to hiding the label.
-        for(int i = temp + 1; i <= targetValue; i++) {
+        for(int i = CurrentCoinInt + 1; i <= targetValue; i++) {
             currentCoin.text = i.ToString();
             yield return new WaitForSeconds(0.02f);
         }

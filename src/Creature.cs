@@ -92,16 +92,16 @@ public class Creature : MonoBehaviour
 
         gameObject.SetActive(true);
         currentStatus = CreatureStatus.Sad;
-        // Random.Range with int bounds excludes the max, so num is 0 to 3, one per Sad clip;
+        // Random.Range with int bounds excludes the max, so clipIndex is 0 to 3, one per Sad clip;
         // adding a clip needs a wider range.
-        var num = Random.Range(0, 4);
-        if (num == 0)
+        var clipIndex = Random.Range(0, 4);
+        if (clipIndex == 0)
             animator.Play("Sad0");
-        if (num == 1)
+        if (clipIndex == 1)
             animator.Play("Sad1");
-        if (num == 2)
+        if (clipIndex == 2)
             animator.Play("Sad2");
-        if (num == 3)
+        if (clipIndex == 3)
             animator.Play("Sad3");
     }
 
@@ -109,13 +109,13 @@ public class Creature : MonoBehaviour
     {
         gameObject.SetActive(true);
         currentStatus = CreatureStatus.Happy;
-        // num is 0 to 2, matching the three Happy clips.
-        var num = Random.Range(0, 3);
-        if (num == 0)
+        // clipIndex is 0 to 2, matching the three Happy clips.
+        var clipIndex = Random.Range(0, 3);
+        if (clipIndex == 0)
             animator.Play("Happy0");
-        if (num == 1)
+        if (clipIndex == 1)
             animator.Play("Happy1");
-        if (num == 2)
+        if (clipIndex == 2)
             animator.Play("Happy2");
     }
 

@@ -7,13 +7,13 @@ using System;
 public class DateTimeTest : MonoBehaviour {
 	void Start () {
 		DateTime now = UnbiasedTime.Instance.Now();
-		DateTime now2 = now.AddDays(1);
-		DateTime now3 = now.AddHours(24);
-		DateTime now4 = now.AddHours(48);
+		DateTime oneDayLater = now.AddDays(1);
+		DateTime twentyFourHoursLater = now.AddHours(24);
+		DateTime fortyEightHoursLater = now.AddHours(48);
 		Debug.Log("First : "+ now);
-		Debug.Log("Add 1 day : "+ now2);
-		Debug.Log("Add 24 Hours : "+ now3);
-		Debug.Log("Add 48 Hours : "+ now4);
+		Debug.Log("Add 1 day : "+ oneDayLater);
+		Debug.Log("Add 24 Hours : "+ twentyFourHoursLater);
+		Debug.Log("Add 48 Hours : "+ fortyEightHoursLater);
 		// Logs the result of converting an empty string.
 		Debug.Log(DateTimeExtension.ToDateTime(""));
 

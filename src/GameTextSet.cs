@@ -59,8 +59,7 @@ public class GameTextSet
             case GameLanguage.Arabic:
                 // Arabic is wrapped in a TextMeshPro font tag so it draws with the Kufi font
                 // asset.
-                string text = "<font=\"NotoKufiArabic-Regular SDF\">"+Arabic+"</font>";
-                return text;
+                return "<font=\"NotoKufiArabic-Regular SDF\">"+Arabic+"</font>";
         }
         // An unlisted language falls back to English.
         return English;

@@ -34,8 +34,7 @@ public class OnGameLaunched : DraronexFramework.MVC.Command
 
         // Data must be loaded before the services below read the configuration and products.
         dataManager.LoadData();
-        Tenjin instance = Tenjin.getInstance(dataManager.configurationData.tenjinApiKey);
-        instance.Connect();
+        Tenjin.getInstance(dataManager.configurationData.tenjinApiKey).Connect();
 
         iapManager.Initialize(dataManager.productDatas);
         adsManager.Initialize(dataManager.configurationData);
@@ -61,7 +60,7 @@ public class OnGameLaunched : DraronexFramework.MVC.Command
         int day = Mathf.Floor(hours / 24f).ToInt();
         Debug.Log("[GameController] elasped day since last session : " + day);
 
-        dataManager.playerData.lastPlayDate = (UnbiasedTime.Instance.Now()).ToString();
+        dataManager.playerData.lastPlayDate = UnbiasedTime.Instance.Now().ToString();
 
         dataManager.SaveData();
 

@@ -48,25 +48,25 @@ public class ResultUI : UIComponent
 		FreeGift.rectTransform.DOLocalMoveY(-6, 0).SetRelative();
 		FreeGift.rectTransform.DOLocalMoveY(12, 0.3f).SetRelative().SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutSine);
 
-		Sequence sequence = DOTween.Sequence();
+		Sequence newRecordSequence = DOTween.Sequence();
 		// Zero-duration fades make each label blink on and off every 0.1s; the loop runs for the
 		// panel's life.
-		sequence.Append(NewRecord.DOFade(0, 0));
-		sequence.AppendInterval(0.1f);
-		sequence.Append(NewRecord.DOFade(1, 0));
-		sequence.SetLoops(-1, LoopType.Yoyo);
+		newRecordSequence.Append(NewRecord.DOFade(0, 0));
+		newRecordSequence.AppendInterval(0.1f);
+		newRecordSequence.Append(NewRecord.DOFade(1, 0));
+		newRecordSequence.SetLoops(-1, LoopType.Yoyo);
 
-		Sequence sequence2 = DOTween.Sequence();
-		sequence2.Append(successText.DOFade(0, 0));
-		sequence2.AppendInterval(0.1f);
-		sequence2.Append(successText.DOFade(1, 0));
-		sequence2.SetLoops(-1, LoopType.Yoyo);
+		Sequence successSequence = DOTween.Sequence();
+		successSequence.Append(successText.DOFade(0, 0));
+		successSequence.AppendInterval(0.1f);
+		successSequence.Append(successText.DOFade(1, 0));
+		successSequence.SetLoops(-1, LoopType.Yoyo);
 
-		Sequence sequence3 = DOTween.Sequence();
-		sequence3.Append(failText.DOFade(0, 0));
-		sequence3.AppendInterval(0.1f);
-		sequence3.Append(failText.DOFade(1, 0));
-		sequence3.SetLoops(-1, LoopType.Yoyo);
+		Sequence failSequence = DOTween.Sequence();
+		failSequence.Append(failText.DOFade(0, 0));
+		failSequence.AppendInterval(0.1f);
+		failSequence.Append(failText.DOFade(1, 0));
+		failSequence.SetLoops(-1, LoopType.Yoyo);
 	}
 
 	public override void ResetText()

@@ -50,16 +50,16 @@ public class UnderBannerUI : UIComponent
 		}
 		// The upper bound is exclusive, so this picks 0, 1 or 2. Review and no-ads fall back to
 		// the no-reward share once claimed or bought, which makes that panel the most frequent.
-		int num = UnityEngine.Random.Range(0, 3);
-		if (num == 0)
+		int choice = UnityEngine.Random.Range(0, 3);
+		if (choice == 0)
 		{
 			ShowShareNoReward();
 		}
-		else if (num == 1 && !dataManager.playerData.reviewRewarded)
+		else if (choice == 1 && !dataManager.playerData.reviewRewarded)
 		{
 			ShowReview();
 		}
-		else if (num == 2 && !dataManager.playerData.noads)
+		else if (choice == 2 && !dataManager.playerData.noads)
 		{
 			ShowNoAds();
 		}
@@ -120,7 +120,7 @@ public class UnderBannerUI : UIComponent
 			// The event fires at 1 s and the screen unlocks at 1.5 s.
 			DraronexFramework.Utils.DelayedCaller.DelayedCall(1f, delegate
 			{
-				DispatchEvent(new GamePlayEvent("OnUnderBannerFacebookClicked"));
+				DispatchEvent(new GamePlayEvent(ON_UNDERBANNER_FACEBOOK_CLICKED));
 				DraronexFramework.Utils.DelayedCaller.DelayedCall(0.5f, delegate
 				{
 					GameController.Instance.ui.DisBlock();
@@ -138,7 +138,7 @@ public class UnderBannerUI : UIComponent
 			});
 			DraronexFramework.Utils.DelayedCaller.DelayedCall(1f, delegate
 			{
-				DispatchEvent(new GamePlayEvent("OnUnderBannerInstagramClicked"));
+				DispatchEvent(new GamePlayEvent(ON_UNDERBANNER_INSTAGRAM_CLICKED));
 				DraronexFramework.Utils.DelayedCaller.DelayedCall(0.5f, delegate
 				{
 					GameController.Instance.ui.DisBlock();
