@@ -33,7 +33,7 @@ public class CancelPopupUI : UIComponent {
         Text.text = text;
         ResetText();
         gameObject.GetComponent<RectTransform>().DOLocalMoveY(600, 0);
-        DOTweenShortcut.DoAlpha(this, 1, 0.3f).SetEase(Ease.OutSine);
+        this.DoAlpha(1, 0.3f).SetEase(Ease.OutSine);
         gameObject.GetComponent<RectTransform>().DOLocalMoveY(0, 0.6f).SetEase(Ease.OutBack);
     }
     /// <summary>
@@ -41,7 +41,7 @@ public class CancelPopupUI : UIComponent {
     /// </summary>
     public void Hide() {
         gameObject.GetComponent<RectTransform>().DOLocalMoveY(600, 0.5f).SetEase(Ease.InBack);
-        DOTweenShortcut.DoAlpha(this, 0, 0.5f).SetEase(Ease.OutSine);
+        this.DoAlpha(0, 0.5f).SetEase(Ease.OutSine);
     }
 
     /// <summary>

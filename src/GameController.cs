@@ -154,7 +154,7 @@ public class GameController : MonoBehaviour
     {
         get
         {
-            return Application.internetReachability != NetworkReachability.NotReachable ? true : false;
+            return Application.internetReachability != NetworkReachability.NotReachable;
         }
     }
     public bool IsPaused { get { return isPaused; } }

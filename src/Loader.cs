@@ -85,7 +85,7 @@ public class Loader : MonoBehaviour
     /// </summary>
     public void FadeOut()
     {
-        DG.Tweening.DOTween.To(()=> logoOpacity, x=> logoOpacity = x, 0, 0.5f);
+        DOTween.To(()=> logoOpacity, x=> logoOpacity = x, 0, 0.5f);
         DelayedCaller.DelayedCall(0.51f, ()=> {
             Destroy(gameObject);});
     }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using DraronexFramework.Utils;
 
@@ -18,6 +17,6 @@ public class MovingParticleGenerator : MonoBehaviour
         moves++;
         ps.EnableEmission(true);
         // Emission lasts 0.5 seconds per move; only the last move's switch-off turns it off.
-        DelayedCaller.DelayedCall(0.5f, (Action)(() => { if (--moves == 0) this.ps.EnableEmission(false); }), false, false);
+        DelayedCaller.DelayedCall(0.5f, () => { if (--moves == 0) this.ps.EnableEmission(false); }, false, false);
     }
 }

@@ -23,7 +23,7 @@ public class WatchAdUI : UIComponent
 		// Only announces the click. Whoever listens for the event runs the advert.
 		PlayButton.button.onClick.AddListener(delegate
 		{
-			DispatchEvent(new GamePlayEvent("OnWatchAdButtonClicked"));
+			DispatchEvent(new GamePlayEvent(ON_WATCH_AD_BUTTON_CLICKED));
 		});
 		CloseButton.button.onClick.AddListener(delegate
 		{
