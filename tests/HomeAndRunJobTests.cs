@@ -3,8 +3,11 @@ using UnityEngine;
 using Xunit;
 using Act = System.Action;
 
-/// <summary>One test for each of jobs 2–11 of JOBS.md, played through the Fit scene as example/ joins it.</summary>
-public class JobTestsA
+/// <summary>
+/// One test for each job of the title, tutorial, home screen, run, result, challenges and settings,
+/// played through the Fit scene as example/ joins it.
+/// </summary>
+public class HomeAndRunJobTests
 {
 	const string Home = "wait 3\nclick UI/titleUI/tapListener\nwait 3";
 	const string Right = "click UI/homeUI/rightArrow/button\nwait 1\nshow";

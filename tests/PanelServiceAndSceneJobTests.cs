@@ -6,9 +6,11 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// One test for each of jobs 12–22 of JOBS.md, played through the scenes as example/ joins them.
+/// One test for each job of the language and coin panels, the keys, the under-banner, the SDK
+/// callbacks, the receipt, SDK and time check scenes and the 12-bit packing, played through the
+/// scenes as example/ joins them.
 /// </summary>
-public class JobTestsB
+public class PanelServiceAndSceneJobTests
 {
 	static readonly string[] Home = { "wait 3", "click UI/titleUI/tapListener", "wait 3" };
 
@@ -22,7 +24,7 @@ public class JobTestsB
 
 	static string Returning() => Play.Seed(p => p.tutorialPlayed = true);
 
-	// Job 12: the choice is saved, the other panels' texts are redone, close returns to settings.
+	// Language: the choice is saved, the other panels' texts are redone, close returns to settings.
 	[Fact]
 	public void LanguageChoiceIsSavedRedoesTheTextsAndCloseReturnsToSettings()
 	{
@@ -39,8 +41,8 @@ public class JobTestsB
 		Assert.True(player.languageChangedByUser);
 	}
 
-	// Job 13: the back key closes the language panel back to settings, then settings; at home it asks
-	// to quit, and confirm quits.
+	// Back key: it closes the language panel back to settings, then settings; at home it asks to
+	// quit, and confirm quits.
 	[Fact]
 	public void BackKeyClosesPanelsThenAsksToQuitAndConfirmQuits()
 	{
@@ -61,7 +63,7 @@ public class JobTestsB
 		Assert.Contains("[quit]", output);
 	}
 
-	// Job 14: the coin popup shows the amount; confirm adds the coins and saves them.
+	// Coin reward: the popup shows the amount; confirm adds the coins and saves them.
 	[Fact]
 	public void CoinRewardPopupShowsTheAmountAndConfirmSavesTheCoins()
 	{
@@ -75,7 +77,7 @@ public class JobTestsB
 		Assert.Equal(10005, (int)Play.Player(save).coin);
 	}
 
-	// Job 15, the like banner: the page opens, its coins come once and the reward is saved.
+	// Under-banner, the like banner: the page opens, its coins come once and the reward is saved.
 	[Fact]
 	public void UnderBannerLikeOpensThePageAndPaysOnce()
 	{
@@ -91,8 +93,8 @@ public class JobTestsB
 		Assert.True(player.likeRewarded);
 	}
 
-	// Job 16: the title asks for the promotion when online without no-ads; the SDK's start and close
-	// pause and resume the game.
+	// Cross-promotion: the title asks for the promotion when online without no-ads; the SDK's start
+	// and close pause and resume the game.
 	[Fact]
 	public void CrossPromotionIsAskedForAndPausesTheGame()
 	{
@@ -107,7 +109,7 @@ public class JobTestsB
 		Assert.True(resumed);
 	}
 
-	// Job 17: losing focus in a run pauses it (the block stops falling); regaining it resumes.
+	// Pause on focus: losing focus in a run pauses it (the block stops falling); regaining it resumes.
 	[Fact]
 	public void LosingFocusPausesTheRunAndRegainingItResumes()
 	{
@@ -122,7 +124,7 @@ public class JobTestsB
 		Assert.True(after < 0);
 	}
 
-	// Job 18: the reset key puts the player's data back to new and saves it.
+	// Reset data: the reset key puts the player's data back to new and saves it.
 	[Fact]
 	public void ResetKeyPutsThePlayerDataBackToNewAndSavesIt()
 	{
@@ -150,8 +152,8 @@ public class JobTestsB
 		Assert.DoesNotContain("You received", output);
 	}
 
-	// Job 19: the stand-in server refuses the receipt (4000); with it down the check reports the
-	// network error.
+	// Receipt check: the stand-in server refuses the receipt (4000); with it down the check reports
+	// the network error.
 	[Fact]
 	public void ReceiptCheckIsRefusedByTheServerAndFailsWhenItIsDown()
 	{
@@ -177,7 +179,7 @@ public class JobTestsB
 		Assert.Matches("OnVerifyError : 0 >> .*refused", down);
 	}
 
-	// Job 20: the SDK check scene's buttons reach the services, and the coin field saves the coins;
+	// SDK check scene: its buttons reach the services, and the coin field saves the coins;
 	// an empty field is refused by Convert.
 	[Fact]
 	public void IntegrationSceneButtonsAndCoinField()
@@ -194,7 +196,7 @@ public class JobTestsB
 		Assert.Equal(120, (int)Play.Player(save).coin);
 	}
 
-	// Job 21: the time check logs now, +1 day, +24 h, +48 h and the empty-string conversion.
+	// Time check: it logs now, +1 day, +24 h, +48 h and the empty-string conversion.
 	[Fact]
 	public void TimeCheckLogsTheShiftedTimes()
 	{
@@ -207,7 +209,7 @@ public class JobTestsB
 		Assert.Equal(DateTime.MinValue, DateTime.Parse(lines[4]));
 	}
 
-	// Job 22: two 12-bit values pack into three bytes and come back.
+	// 12-bit packing: two 12-bit values pack into three bytes and come back.
 	[Fact]
 	public void TwelveBitValuesPackIntoThreeBytesPerPairAndRoundTrip()
 	{
